@@ -406,6 +406,7 @@ public class MutagensMenu : MonoBehaviour
         
         if(e.isKey)
         {
+            PlayerPrefs.SetString("moveUp", e.keyCode.ToString());
         }
     }
 }

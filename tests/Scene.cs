@@ -1,0 +1,74 @@
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Loads a host scene from a clean start and runs its frames; the scene and PlayerPrefs are global,
+/// so tests run one at a time.
+/// </summary>
+public static class Scene
+{
+    public static void Load(string name, int seed = 1, bool keyboardShooting = true)
+    {
+        PlayerPrefs.DeleteAll();
+        Time.timeScale = 1f;
+        GameManager.pause = false;
+        EngineLoop.exceptions.Clear();
+        PlayerPrefs.SetString("moveUp", "W");
+        PlayerPrefs.SetString("moveDown", "S");
+        PlayerPrefs.SetString("moveLeft", "A");
+        PlayerPrefs.SetString("moveRight", "D");
+        PlayerPrefs.SetString("shootUp", "UpArrow");
+        PlayerPrefs.SetString("shootDown", "DownArrow");
+        PlayerPrefs.SetString("shootLeft", "LeftArrow");
+        PlayerPrefs.SetString("shootRight", "RightArrow");
+        PlayerPrefs.SetString("mouseShooting", keyboardShooting ? "false" : "true");
+        Program.Start(name, seed);
+    }
+
+    public static void Run(int frames, params KeyCode[] keys)
+    {
+        for (int i = 0; i < frames; i++)
+        {
+            EngineLoop.Frame(keys);
+        }
+    }
+
+    public static T Find<T>() where T : Object
+    {
+        return Object.FindObjectOfType<T>();
+    }
+
+    public static T Get<T>(string path) where T : Component
+    {
+        return GameObject.Find(path).GetComponent<T>();
+    }
+
+    /// <summary>
+    /// Puts a copy of a prefab (found by name among the objects the scene made) at a position.
+    /// </summary>
+    public static GameObject Spawn(string prefab, Vector3 position)
+    {
+        foreach (Transform t in Prefabs())
+        {
+            if (t.name == prefab)
+            {
+                return Object.Instantiate(t.gameObject, position, Quaternion.identity);
+            }
+        }
+        throw new System.ArgumentException(prefab);
+    }
+
+    private static Transform Prefabs()
+    {
+        foreach (GameObject go in EngineLoop.Objects())
+        {
+            if (go.name == "Prefabs")
+            {
+                return go.transform;
+            }
+        }
+        return null;
+    }
+}
