@@ -35,6 +35,33 @@ public static class Scene
         }
     }
 
+    /// <summary>
+    /// Runs frames until the condition holds, at most the given number; says whether it held.
+    /// </summary>
+    public static bool RunUntil(System.Func<bool> condition, int frames, params KeyCode[] keys)
+    {
+        for (int i = 0; i < frames && !condition(); i++)
+        {
+            EngineLoop.Frame(keys);
+        }
+        return condition();
+    }
+
+    public static Player Player { get { return Object.FindObjectOfType<Player>(); } }
+
+    /// <summary>
+    /// Loads MainScene, runs its first frame, and moves the player to an empty part of the board,
+    /// far from the rooms and their enemies.
+    /// </summary>
+    public static Player Dungeon(int seed = 1, bool keyboardShooting = true)
+    {
+        Load("MainScene", seed, keyboardShooting);
+        Run(1);
+        Player.transform.position = new Vector3(150f, 150f, 0f);
+        Run(1);
+        return Player;
+    }
+
     public static T Find<T>() where T : Object
     {
         return Object.FindObjectOfType<T>();
