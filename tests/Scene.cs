@@ -62,6 +62,21 @@ public static class Scene
         return Player;
     }
 
+    /// <summary>
+    /// The MusicManager's source for the named clip.
+    /// </summary>
+    public static AudioSource Sound(string clip)
+    {
+        foreach (AudioSource source in Object.FindObjectsOfType<AudioSource>())
+        {
+            if (source.clip != null && source.clip.name == clip)
+            {
+                return source;
+            }
+        }
+        return null;
+    }
+
     public static T Find<T>() where T : Object
     {
         return Object.FindObjectOfType<T>();

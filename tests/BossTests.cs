@@ -1,0 +1,58 @@
+using UnityEngine;
+using Xunit;
+
+public class BossTests
+{
+    [Fact]
+    public void BossRocketsHitHitsCallElvesThatSlowAndItsDeathEndsTheFight()
+    {
+        Player player = Scene.Dungeon();
+        GameObject boss = GameObject.Find("Boss(Clone)");
+        foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("Enemy"))
+        {
+            if (enemy != boss)
+            {
+                Object.Destroy(enemy);
+            }
+        }
+        foreach (GameObject leader in GameObject.FindGameObjectsWithTag("EnemyLeader"))
+        {
+            Object.Destroy(leader);
+        }
+        player.transform.position = boss.transform.position + new Vector3(4f, 0f, 0f);
+        float health = player.health.MyCurrentValue;
+        Assert.True(Scene.RunUntil(() => player.health.MyCurrentValue < health, 300));
+        Assert.Equal(health - 20, player.health.MyCurrentValue);
+        Assert.NotNull(GameObject.Find("Explosion(Clone)"));
+
+        player.transform.position = new Vector3(150f, 150f, 0f);
+        Scene.Run(200);
+        Assert.Null(GameObject.Find("BossRocket(Clone)"));
+        Assert.Null(GameObject.Find("HealthBarEnemy"));
+        EnemyStat stat = boss.GetComponent<EnemyStat>();
+        for (int hit = 1; hit <= 5; hit++)
+        {
+            Scene.Spawn("PlayerBullet", boss.transform.position).GetComponent<Bullet>().creator = player.gameObject;
+            Scene.Run(2);
+            Assert.Equal(1500f - 10 * hit, stat.enemyHealth);
+            Assert.Equal(hit < 5 ? 0 : 4, Object.FindObjectsOfType<EnemyElf>().Length);
+        }
+        Assert.NotNull(GameObject.Find("HealthBarEnemy"));
+        Assert.True(Scene.Sound("battleThemeA").isPlaying);
+        Assert.False(Scene.Sound("music").isPlaying);
+
+        player.transform.position = Object.FindObjectOfType<EnemyElf>().transform.position + new Vector3(1f, 0f, 0f);
+        Scene.Run(2);
+        Assert.Equal(2f, player.speed);
+
+        player.transform.position = new Vector3(150f, 150f, 0f);
+        stat.enemyHealth = 0;
+        Scene.Run(2);
+        Assert.True(boss == null);
+        Assert.Equal(50, PlayerPrefs.GetInt("Exp"));
+        Assert.Equal(5f, player.speed);
+        Assert.True(Scene.Sound("music").isPlaying);
+        Assert.True(Scene.RunUntil(() => GameObject.Find("DeadBossCanvas") != null, 5));
+        Assert.Equal(0f, Time.timeScale);
+    }
+}
