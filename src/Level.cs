@@ -101,8 +101,8 @@ public class Level : MonoBehaviour
         exp.MyCurrentValue = 0;
         // The threshold doubles each level: 100, 200, 400.
         exp.MyMaxValue *= 2;
-        // Points go up by one per level; a value already above 20 is clamped back to 20.
-        if (specialPoints > 20)
+        // Points go up by one per level, to 20 at most.
+        if (specialPoints >= 20)
         {
             specialPoints = 20;
         }

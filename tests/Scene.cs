@@ -15,6 +15,7 @@ public static class Scene
         Time.timeScale = 1f;
         GameManager.pause = false;
         EngineLoop.exceptions.Clear();
+        Application.quit = false;
         PlayerPrefs.SetString("moveUp", "W");
         PlayerPrefs.SetString("moveDown", "S");
         PlayerPrefs.SetString("moveLeft", "A");
@@ -104,11 +105,19 @@ public static class Scene
 
     private static Transform Prefabs()
     {
+        return Named("Prefabs").transform;
+    }
+
+    /// <summary>
+    /// The first object of that name in the scene, active or not.
+    /// </summary>
+    public static GameObject Named(string name)
+    {
         foreach (GameObject go in EngineLoop.Objects())
         {
-            if (go.name == "Prefabs")
+            if (go.name == name)
             {
-                return go.transform;
+                return go;
             }
         }
         return null;

@@ -1,0 +1,86 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class MutagenTests
+{
+    private static void Touch(Player player, string mutagen)
+    {
+        GameObject.Find(mutagen).transform.position = player.transform.position;
+        Scene.Run(2);
+    }
+
+    [Fact]
+    public void AtMostTwoMutagensChangeStatsShowTheirTextAndColourTheSlots()
+    {
+        Player player = Scene.Dungeon();
+        MutagenManager manager = player.gameManager.mutagenScript;
+        Text text = Scene.Named("MutagenText").GetComponent<Text>();
+        float speed = player.speed;
+        float maxHealth = player.health.MyMaxValue;
+        Touch(player, "MutagenB");
+        Assert.Equal(1, manager.numberOfMutagens);
+        Assert.Equal(maxHealth + 50, player.health.MyMaxValue);
+        Assert.Equal(-2, player.DMGBuffDebuff);
+        Assert.StartsWith("BLUE MUTAGEN", text.text);
+
+        Touch(player, "MutagenR");
+        Assert.Equal(speed + 2, player.speed);
+        Assert.Equal(maxHealth + 20, player.health.MyMaxValue);
+        Assert.Equal(5, player.DMGBuffDebuff);
+        Assert.StartsWith("Red MUTAGEN", text.text);
+        Scene.Run(120);
+        Assert.StartsWith("BR sequence", text.text);
+        Assert.Equal(Color.blue, Scene.Get<Image>("MutagenSlot1").color);
+        Assert.Equal(Color.red, Scene.Get<Image>("MutagenSlot2").color);
+
+        Touch(player, "MutagenG");
+        Assert.Equal(2, manager.numberOfMutagens);
+        Assert.NotNull(GameObject.Find("MutagenG"));
+        Assert.Equal("You cannot collect more\nmutagens for now", text.text);
+    }
+
+    [Theory]
+    [InlineData("MutagenB", "MutagenG", "Invisible", 0)]
+    [InlineData("MutagenB", "MutagenR", "Rocket shot", 1)]
+    [InlineData("MutagenG", "MutagenR", "Enemy slow", 2)]
+    [InlineData("MutagenG", "MutagenB", "Barrier", 3)]
+    [InlineData("MutagenR", "MutagenB", "Spin", 4)]
+    [InlineData("MutagenR", "MutagenG", "Push", 5)]
+    public void TheOrderOfTwoMutagensBindsTheSpecialAction(string first, string second, string skill, int icon)
+    {
+        Player player = Scene.Dungeon();
+        Touch(player, first);
+        Touch(player, second);
+        Assert.Equal(skill, Scene.Get<SpecialActionTimeUI>("SpecialActionTimer").skillName.text);
+        Image image = Scene.Get<Image>("SpecialAction");
+        Assert.Equal("skill" + icon, image.sprite.name);
+        Assert.True(image.enabled);
+        Assert.NotNull(player.SpecialAction);
+    }
+
+    [Fact]
+    public void SpaceRunsTheSpecialActionForFourSecondsThenWaitsOutTheCooldown()
+    {
+        Player player = Scene.Dungeon();
+        Touch(player, "MutagenG");
+        Touch(player, "MutagenB");
+        Scene.Run(1, KeyCode.Space);
+        Assert.True(player.isReflecting);
+        Assert.NotNull(GameObject.Find("Barrier(Clone)"));
+        SpecialActionTimeUI timer = Scene.Get<SpecialActionTimeUI>("SpecialActionTimer");
+        Assert.True(timer.playerIsUsingSpecialAction);
+        Scene.Run(60);
+        Assert.InRange(timer.GetComponent<Image>().fillAmount, 0.7f, 0.8f);
+        Assert.InRange(Scene.Get<SPecialActionCDUI>("SpecialActionCD").currentFill, 8.9f, 9.1f);
+
+        Scene.Run(182);
+        Assert.False(player.isReflecting);
+        Assert.Null(GameObject.Find("Barrier(Clone)"));
+        Assert.False(timer.playerIsUsingSpecialAction);
+        Assert.False(timer.GetComponent<Image>().enabled);
+
+        Scene.Run(1, KeyCode.Space);
+        Assert.False(player.isReflecting);
+    }
+}
