@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
@@ -44,7 +45,14 @@ public static class Program
         }
         if (int.TryParse(words[0], out int frames))
         {
-            KeyCode[] keys = words.Skip(1).Select(k => (KeyCode)Enum.Parse(typeof(KeyCode), k)).ToArray();
+            KeyCode[] keys = new KeyCode[words.Length - 1];
+            for (int i = 1; i < words.Length; i++)
+            {
+                if (!Enum.TryParse(words[i], out keys[i - 1]))
+                {
+                    return "unknown key: " + words[i] + "\n";
+                }
+            }
             for (int i = 0; i < frames && !Application.quit; i++)
             {
                 EngineLoop.Frame(keys);
@@ -83,7 +91,7 @@ public static class Program
         {
             Vector3 p = player.transform.position;
             s.AppendFormat(CultureInfo.InvariantCulture, " player ({0:F2}, {1:F2}) health {2} level {3} coins {4}", p.x, p.y,
-                player.health.MyCurrentValue, PlayerPrefs.GetInt("Level"), player.coinsNumber);
+                player.health.MyCurrentValue, typeof(Level).GetField("currentLvl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(player.lvl), player.coinsNumber);
         }
         return s.ToString();
     }
