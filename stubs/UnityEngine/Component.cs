@@ -26,11 +26,6 @@ namespace UnityEngine
             return owner.GetComponent<T>();
         }
 
-        public T GetComponentInParent<T>()
-        {
-            return owner.GetComponentInParent<T>();
-        }
-
         public bool CompareTag(string tag)
         {
             return owner.CompareTag(tag);

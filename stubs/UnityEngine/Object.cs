@@ -81,10 +81,5 @@ namespace UnityEngine
         {
             return EngineLoop.ActiveComponents(typeof(T)).Cast<T>().ToArray();
         }
-
-        public override string ToString()
-        {
-            return name;
-        }
     }
 }

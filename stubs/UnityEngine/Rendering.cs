@@ -8,7 +8,6 @@ namespace UnityEngine
     public class SpriteRenderer : Behaviour
     {
         public Sprite sprite;
-        public Color color = Color.white;
     }
 
     public class Camera : Behaviour
@@ -59,9 +58,7 @@ namespace UnityEngine
         }
 
         public void SetLayerWeight(int layerIndex, float weight) { weights[layerIndex] = weight; }
-        public float GetLayerWeight(int layerIndex) { return weights[layerIndex]; }
         public void SetBool(string name, bool value) { bools[name] = value; }
-        public bool GetBool(string name) { return bools.TryGetValue(name, out bool value) && value; }
     }
 
     public class AudioSource : Behaviour
