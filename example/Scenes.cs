@@ -156,13 +156,13 @@ public static class Scenes
     }
 
     /// <summary>
-    /// BoardCreator's inspector: a 200 x 200 tile board with rooms laid out in its 100 x 100 corner,
+    /// BoardCreator's inspector: a 300 x 300 tile board with rooms laid out in its 200 x 200 corner,
     /// rooms 20 to 22 tiles wide and tall, and every prefab array filled.
     /// </summary>
     private static void Board(BoardCreator board, Player player, Mutagen blue, Mutagen green, Mutagen red, GameObject explosion)
     {
-        board.columns = 200;
-        board.rows = 200;
+        board.columns = 300;
+        board.rows = 300;
         board.roomWidth = new IntRange(20, 23);
         board.roomHeight = new IntRange(20, 23);
         board.player = player;

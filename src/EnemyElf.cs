@@ -61,13 +61,11 @@ public class EnemyElf : MonoBehaviour
         } while (lockedObjectsArea.checkIfAreaContainsSinglePlace((int)pos.x, (int)pos.y));
         transform.position = pos;
         lockedObjectsArea.addSinglePlaceToArea((int)pos.x, (int)pos.y);
-        // This value is replaced by player.speed a few lines down. The later value is what gets
-        // written back to the player on death.
+        // The speed the boss saved before the fight is what gets written back to the player on death.
         playerSpeed = boss.playerSpeed;
         circle.transform.position = transform.position;
         // The circle clone is a separate object, so it is destroyed together with the elf.
         clone = Instantiate(circle, transform.position, transform.rotation);
-        playerSpeed = player.speed;
     }
     private void Update()
     {

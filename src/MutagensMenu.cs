@@ -67,7 +67,7 @@ public class MutagensMenu : MonoBehaviour
             GameManager.PauseGame();
 
             // The tag swap while paused is what keeps the player from being hit behind a menu;
-            // resuming restores "Player".
+            // the frame the pause ends restores "Player".
             player.tag = "Immune";
             // Each branch requires all other flags false, so two set flags at once show no menu
             // while the game stays paused.
@@ -100,9 +100,13 @@ public class MutagensMenu : MonoBehaviour
         else
         {
             // Runs every unpaused frame, so every canvas is forced off even if something else
-            // enabled it.
+            // enabled it. The tag goes back to "Player" only on the frame a pause ends, so an
+            // "Immune" set by a special action holds.
+            if (GameManager.pause)
+            {
+                player.tag = "Player";
+            }
             GameManager.UnPauseGame();
-            player.tag = "Player";
             mutagensMenuCanvas.SetActive(false);
             normalMenuCanvas.SetActive(false);
             continueGameIfDiedMenuCanvas.SetActive(false);

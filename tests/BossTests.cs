@@ -25,7 +25,7 @@ public class BossTests
         Assert.Equal(health - 20, player.health.MyCurrentValue);
         Assert.NotNull(GameObject.Find("Explosion(Clone)"));
 
-        player.transform.position = new Vector3(150f, 150f, 0f);
+        player.transform.position = new Vector3(250f, 250f, 0f);
         Scene.Run(200);
         Assert.Null(GameObject.Find("BossRocket(Clone)"));
         Assert.Null(GameObject.Find("HealthBarEnemy"));
@@ -41,11 +41,22 @@ public class BossTests
         Assert.True(Scene.Sound("battleThemeA").isPlaying);
         Assert.False(Scene.Sound("music").isPlaying);
 
-        player.transform.position = Object.FindObjectOfType<EnemyElf>().transform.position + new Vector3(1f, 0f, 0f);
+        EnemyElf[] first = Object.FindObjectsOfType<EnemyElf>();
+        player.transform.position = first[0].transform.position + new Vector3(1f, 0f, 0f);
         Scene.Run(2);
         Assert.Equal(2f, player.speed);
+        for (int hit = 6; hit <= 9; hit++)
+        {
+            Scene.Spawn("PlayerBullet", boss.transform.position).GetComponent<Bullet>().creator = player.gameObject;
+            Scene.Run(2);
+        }
+        Assert.Equal(8, Object.FindObjectsOfType<EnemyElf>().Length);
+        foreach (EnemyElf elf in first)
+        {
+            Object.Destroy(elf.gameObject);
+        }
 
-        player.transform.position = new Vector3(150f, 150f, 0f);
+        player.transform.position = new Vector3(250f, 250f, 0f);
         stat.enemyHealth = 0;
         Scene.Run(2);
         Assert.True(boss == null);

@@ -38,7 +38,7 @@ public class DungeonTests
             Assert.StartsWith(locked, tags[new Vector3(corridors[i].EndPositionX, corridors[i].EndPositionY, 0f)]);
         }
         Assert.Equal(2, tags.Values.Count(t => t.StartsWith("Locked")));
-        Assert.Equal(804, At("OuterWall(Clone)").Length);
+        Assert.Equal(1204, At("OuterWall(Clone)").Length);
         Assert.NotEmpty(At("Wall(Clone)"));
         Assert.NotEmpty(At("Chest(Clone)"));
 

@@ -58,6 +58,7 @@ public class HudTests
     {
         Player player = Scene.Dungeon();
         Scene.Run(1, KeyCode.I);
+        Scene.Run(1, KeyCode.Mouse0);
         Program.Execute("click MutagensMenu ChangeWalkUpKey");
         Assert.Equal("I", PlayerPrefs.GetString("moveUp"));
         float y = player.transform.position.y;

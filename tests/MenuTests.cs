@@ -13,10 +13,12 @@ public class MenuTests
         Scene.Run(1);
         Assert.NotNull(GameObject.Find("PauseCanvas"));
         Assert.Equal(0f, Time.timeScale);
+        Assert.Equal("Immune", player.tag);
         Program.Execute("click MutagensMenu ContinueButton");
         Scene.Run(1);
         Assert.Null(GameObject.Find("PauseCanvas"));
         Assert.Equal(1f, Time.timeScale);
+        Assert.Equal("Player", player.tag);
 
         player.GetDmg(1000);
         Scene.Run(3);

@@ -10,6 +10,18 @@ public class MutagenTests
         Scene.Run(2);
     }
 
+    /// <summary>
+    /// Binds the special action of two mutagens taken in that order and presses Space.
+    /// </summary>
+    private static Player UseSpecialAction(string first, string second)
+    {
+        Player player = Scene.Dungeon();
+        Touch(player, first);
+        Touch(player, second);
+        Scene.Run(1, KeyCode.Space);
+        return player;
+    }
+
     [Fact]
     public void AtMostTwoMutagensChangeStatsShowTheirTextAndColourTheSlots()
     {
@@ -62,10 +74,7 @@ public class MutagenTests
     [Fact]
     public void SpaceRunsTheSpecialActionForFourSecondsThenWaitsOutTheCooldown()
     {
-        Player player = Scene.Dungeon();
-        Touch(player, "MutagenG");
-        Touch(player, "MutagenB");
-        Scene.Run(1, KeyCode.Space);
+        Player player = UseSpecialAction("MutagenG", "MutagenB");
         Assert.True(player.isReflecting);
         Assert.NotNull(GameObject.Find("Barrier(Clone)"));
         SpecialActionTimeUI timer = Scene.Get<SpecialActionTimeUI>("SpecialActionTimer");
@@ -82,5 +91,20 @@ public class MutagenTests
 
         Scene.Run(1, KeyCode.Space);
         Assert.False(player.isReflecting);
+    }
+
+    [Fact]
+    public void InvisibleKeepsEnemyBulletsOffForFourSeconds()
+    {
+        Player player = UseSpecialAction("MutagenB", "MutagenG");
+        float health = player.health.MyCurrentValue;
+        Scene.Spawn("EnemyBullet", player.transform.position).GetComponent<Bullet>().creator = player.gameObject;
+        Scene.Run(2);
+        Assert.Equal(health, player.health.MyCurrentValue);
+
+        Scene.Run(240);
+        Scene.Spawn("EnemyBullet", player.transform.position).GetComponent<Bullet>().creator = player.gameObject;
+        Scene.Run(2);
+        Assert.Equal(health - 5, player.health.MyCurrentValue);
     }
 }

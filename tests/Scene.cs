@@ -58,7 +58,7 @@ public static class Scene
     {
         Load("MainScene", seed, keyboardShooting);
         Run(1);
-        Player.transform.position = new Vector3(150f, 150f, 0f);
+        Player.transform.position = new Vector3(250f, 250f, 0f);
         Run(1);
         return Player;
     }

@@ -17,7 +17,8 @@ namespace UnityEngine
             held = new HashSet<KeyCode>(keys);
             foreach (KeyCode key in held)
             {
-                if (!before.Contains(key))
+                // A mouse button makes a mouse event, not a key event.
+                if (!before.Contains(key) && key < KeyCode.Mouse0)
                 {
                     Event.current = new Event { isKey = true, keyCode = key };
                 }
