@@ -25,14 +25,14 @@ public class BossTests
         Assert.Equal(health - 20, player.health.MyCurrentValue);
         Assert.NotNull(GameObject.Find("Explosion(Clone)"));
 
-        player.transform.position = new Vector3(250f, 250f, 0f);
+        player.transform.position = Scene.Empty;
         Scene.Run(200);
         Assert.Null(GameObject.Find("BossRocket(Clone)"));
         Assert.Null(GameObject.Find("HealthBarEnemy"));
         EnemyStat stat = boss.GetComponent<EnemyStat>();
         for (int hit = 1; hit <= 5; hit++)
         {
-            Scene.Spawn("PlayerBullet", boss.transform.position).GetComponent<Bullet>().creator = player.gameObject;
+            Scene.Bullet("PlayerBullet", boss.transform.position);
             Scene.Run(2);
             Assert.Equal(1500f - 10 * hit, stat.enemyHealth);
             Assert.Equal(hit < 5 ? 0 : 4, Object.FindObjectsOfType<EnemyElf>().Length);
@@ -47,7 +47,7 @@ public class BossTests
         Assert.Equal(2f, player.speed);
         for (int hit = 6; hit <= 9; hit++)
         {
-            Scene.Spawn("PlayerBullet", boss.transform.position).GetComponent<Bullet>().creator = player.gameObject;
+            Scene.Bullet("PlayerBullet", boss.transform.position);
             Scene.Run(2);
         }
         Assert.Equal(8, Object.FindObjectsOfType<EnemyElf>().Length);
@@ -56,7 +56,7 @@ public class BossTests
             Object.Destroy(elf.gameObject);
         }
 
-        player.transform.position = new Vector3(250f, 250f, 0f);
+        player.transform.position = Scene.Empty;
         stat.enemyHealth = 0;
         Scene.Run(2);
         Assert.True(boss == null);

@@ -4,13 +4,6 @@ using Xunit;
 
 public class EnemyTests
 {
-    private static GameObject Bullet(Player player, Vector3 at)
-    {
-        GameObject bullet = Scene.Spawn("PlayerBullet", at);
-        bullet.GetComponent<Bullet>().creator = player.gameObject;
-        return bullet;
-    }
-
     [Fact]
     public void ZombieWalksUpBitesTakesHitsAndDiesForExperience()
     {
@@ -23,7 +16,7 @@ public class EnemyTests
         Assert.True(player.health.MyCurrentValue < health);
         Assert.Equal(0, (health - player.health.MyCurrentValue) % 6);
 
-        GameObject bullet = Bullet(player, zombie.transform.position);
+        Bullet bullet = Scene.Bullet("PlayerBullet", zombie.transform.position);
         Scene.Run(2);
         Assert.True(bullet == null);
         Assert.Equal(20f, stat.enemyHealth);

@@ -98,12 +98,12 @@ public class MutagenTests
     {
         Player player = UseSpecialAction("MutagenB", "MutagenG");
         float health = player.health.MyCurrentValue;
-        Scene.Spawn("EnemyBullet", player.transform.position).GetComponent<Bullet>().creator = player.gameObject;
+        Scene.Bullet("EnemyBullet", player.transform.position);
         Scene.Run(2);
         Assert.Equal(health, player.health.MyCurrentValue);
 
         Scene.Run(240);
-        Scene.Spawn("EnemyBullet", player.transform.position).GetComponent<Bullet>().creator = player.gameObject;
+        Scene.Bullet("EnemyBullet", player.transform.position);
         Scene.Run(2);
         Assert.Equal(health - 5, player.health.MyCurrentValue);
     }

@@ -108,8 +108,7 @@ public class RuleTests
     public void BulletDamageAddsTheBonusAndIsAtLeastOne(int bonus, int damage)
     {
         Player player = Scene.Dungeon();
-        Bullet bullet = Scene.Spawn("PlayerBullet", player.transform.position).GetComponent<Bullet>();
-        bullet.creator = player.gameObject;
+        Bullet bullet = Scene.Bullet("PlayerBullet", player.transform.position);
         bullet.extendedDMG = bonus;
         Scene.Run(1);
         Assert.Equal(damage, bullet.Damage);

@@ -51,14 +51,18 @@ public static class Scene
     public static Player Player { get { return Object.FindObjectOfType<Player>(); } }
 
     /// <summary>
-    /// Loads MainScene, runs its first frame, and moves the player to an empty part of the board,
-    /// far from the rooms and their enemies.
+    /// An empty part of the board, far from the rooms and their enemies.
+    /// </summary>
+    public static readonly Vector3 Empty = new Vector3(250f, 250f, 0f);
+
+    /// <summary>
+    /// Loads MainScene, runs its first frame, and moves the player to the empty spot.
     /// </summary>
     public static Player Dungeon(int seed = 1, bool keyboardShooting = true)
     {
         Load("MainScene", seed, keyboardShooting);
         Run(1);
-        Player.transform.position = new Vector3(250f, 250f, 0f);
+        Player.transform.position = Empty;
         Run(1);
         return Player;
     }
@@ -86,6 +90,16 @@ public static class Scene
     public static T Get<T>(string path) where T : Component
     {
         return GameObject.Find(path).GetComponent<T>();
+    }
+
+    /// <summary>
+    /// A bullet of that prefab at a position, with the player as its creator.
+    /// </summary>
+    public static Bullet Bullet(string prefab, Vector3 position)
+    {
+        Bullet bullet = Spawn(prefab, position).GetComponent<Bullet>();
+        bullet.creator = Player.gameObject;
+        return bullet;
     }
 
     /// <summary>
