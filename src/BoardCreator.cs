@@ -195,13 +195,13 @@ public class BoardCreator : AbstractBoard {
 
         rooms[1] = new Room();
         corridors[1] = new Corridor();
-        rooms[1].SetupRoom(hideRoomWidth, hideRoomHeight, columns - 100, rows - 100); // Extra HD room set parameters
+        rooms[1].SetupRoom(hideRoomWidth, hideRoomHeight, columns - 100, rows - 100, corridors[0], lockedArea); // Extra HD room set parameters
         corridors[1].SetupCorridor(rooms[1], corridorLength, hideRoomWidth, hideRoomHeight, columns - 100, rows - 100, false, false);
         lockedArea.addToArea(rooms[1].xPos - 1, rooms[1].xPos + rooms[1].roomWidth + 1, rooms[1].yPos - 1, rooms[1].yPos + rooms[1].roomHeight + 1);
 
 
         // Setup the rest of the rooms
-        for (int i = 1; i < rooms.Length; i++) {
+        for (int i = 2; i < rooms.Length; i++) {
             rooms[i] = new Room();
 
             rooms[i].SetupRoom(roomWidth, roomHeight, columns - 100, rows - 100, corridors[i - 1], lockedArea);
@@ -218,6 +218,7 @@ public class BoardCreator : AbstractBoard {
             if (i == Mathf.RoundToInt(rooms.Length * 0.5f)) {
                 //Set player position
                 player.transform.position = new Vector3(rooms[i].xPos, rooms[i].yPos, 0f);
+                lockedObjectsArea.addSinglePlaceToArea(rooms[i].xPos, rooms[i].yPos);
                 // The mutagens sit on the room's first row, one to three tiles right of the
                 // player. Each cell is reserved so the chests and enemies placed later skip it.
                 mutagenBlue.transform.position = new Vector3(rooms[i].xPos + 1, rooms[i].yPos, 0f);
@@ -539,7 +540,8 @@ public class BoardCreator : AbstractBoard {
 
     /// <summary>
     /// One count is drawn per room, with the maximum included: chestsCount 5..9 gives 5 to 9
-    /// chests. Rooms 0 and 1 and the last room get none, though a count is still drawn for them.
+    /// chests, fewer once the room has no free cell left. Rooms 0 and 1 and the last room get none,
+    /// though a count is still drawn for them.
     /// </summary>
     void InstantiateRoomSetup(GameObject[] tileArray, int minimum, int maximum) {
         // Go through all rooms.
@@ -562,7 +564,7 @@ public class BoardCreator : AbstractBoard {
             // Create a certain number of random tiles in random layout to setup the room.
             for (int j = 0; j < tileCount; j++) {
 
-                if (i != 0 && i != 1 && i != rooms.Length - 1) { // If not first room,HD room or last
+                if (i != 0 && i != 1 && i != rooms.Length - 1 && HasFreePosition(gridPositions)) { // If not first room,HD room or last, and a cell is free
 
                     Vector3 randomPosition;
 
@@ -776,7 +778,7 @@ public class BoardCreator : AbstractBoard {
             // Create a certain number of random tiles in random layout to setup the room.
             for (int j = 0; j < tileCount; j++) {
 
-                if (i != 0 && i != 1 && i != rooms.Length - 1) { // If not first room and HD room and last room
+                if (i != 0 && i != 1 && i != rooms.Length - 1 && HasFreePosition(gridPositions)) { // If not first room and HD room and last room, and a cell is free
                     Vector3 randomPosition;
 
                     do {
@@ -791,7 +793,7 @@ public class BoardCreator : AbstractBoard {
 
             // A leader is added only when the room's prefab is the same asset as shooter[0] or
             // zombie[0]; other types get none. Rooms 0, 1 and the last room get no leader.
-            if (tileInstance == shooter[0] && i != 0 && i != 1 && i != rooms.Length - 1) {
+            if (tileInstance == shooter[0] && i != 0 && i != 1 && i != rooms.Length - 1 && HasFreePosition(gridPositions)) {
                 Vector3 randomPosition;
                 do {
                     //Get a random position.
@@ -802,7 +804,7 @@ public class BoardCreator : AbstractBoard {
                 Instantiate(shooterLeader[0], randomPosition, Quaternion.identity);
 
             }
-            if (tileInstance == zombie[0] && i != 0 && i != 1 && i != rooms.Length - 1) {
+            if (tileInstance == zombie[0] && i != 0 && i != 1 && i != rooms.Length - 1 && HasFreePosition(gridPositions)) {
                 Vector3 randomPosition;
                 do {
                     //Get a random position.
@@ -1038,11 +1040,11 @@ public class BoardCreator : AbstractBoard {
                 }
             }
 
-            // RandomPosition does not remove the cell it returns, so the prize and the boss key
-            // are drawn from the same list.
+            // RandomPosition does not remove the cell it returns, so the prize's cell is taken out
+            // before the boss key is drawn.
             Vector3 mazePrizePosition = RandomPosition(mazeObjectsTiles);
             GameObject g = Instantiate(mazePrize, mazePrizePosition, Quaternion.identity);
-            mazeObjectsTiles.Add(mazePrizePosition);
+            mazeObjectsTiles.Remove(mazePrizePosition);
 
             Vector3 mazeBossKeyPosition = RandomPosition(mazeObjectsTiles);
             GameObject h = Instantiate(bossKey, mazeBossKeyPosition, Quaternion.identity);
@@ -1199,14 +1201,19 @@ public class BoardCreator : AbstractBoard {
 
     //Choose a random position
     Vector3 RandomPosition(List<Vector3> gridPositions) {
-        // Create a random index between one and one less than the number of items in the list.
-        int randomIndex = UnityEngine.Random.Range(1, gridPositions.Count);
+        // Create a random index between zero and one less than the number of items in the list.
+        int randomIndex = UnityEngine.Random.Range(0, gridPositions.Count);
 
         // Retrieve the item in the list at the random index.
         Vector3 randomPosition = gridPositions[randomIndex];
 
         // Return it.
         return randomPosition;
+    }
+
+    // Whether a cell of the list is still free, so that drawing until a free one turns up ends.
+    bool HasFreePosition(List<Vector3> gridPositions) {
+        return gridPositions.Exists(p => !lockedObjectsArea.checkIfAreaContainsSinglePlace((int)p.x, (int)p.y));
     }
 
 

@@ -73,7 +73,7 @@ public GameObject[] floorTiles;
             {
                 for (int y = 0; y < rows + 2; y++)
                 {
-                    GameObject toInstantiate = new GameObject();
+                    GameObject toInstantiate = null;
                     // The room at i == 40, drawn at world x 80..101, gets no floor tiles. It is
                     // the room LayoutObjectAtMaze fills.
                     if (i != 20 * 2)
@@ -106,6 +106,10 @@ public GameObject[] floorTiles;
                     // World x is x + i, so a room starting at x == i is drawn from 2 * i: 0, 40,
                     // 80, 120. Each room is 22 tiles wide with an 18-tile gap.
                     Vector3 exitPosition = new Vector3( x+i, y, 0f);
+                    if (toInstantiate == null)
+                    {
+                        continue;
+                    }
                     GameObject instance = Instantiate(toInstantiate, exitPosition, Quaternion.identity) as GameObject;
                     instance.transform.SetParent(boardHolder);
                 }
@@ -118,12 +122,12 @@ public GameObject[] floorTiles;
     }
 
     /// <summary>
-    /// Returns a copy shifted right by xAxis, so gridPositions is unchanged. Index 0 is never
-    /// picked, and repeated calls can return the same cell.
+    /// Returns a copy shifted right by xAxis, so gridPositions is unchanged. Repeated calls can
+    /// return the same cell.
     /// </summary>
     Vector3 RandomPosition(int xAxis)
     {
-            int randomIndex = Random.Range(1, gridPositions.Count);
+            int randomIndex = Random.Range(0, gridPositions.Count);
             Vector3 randomPosition = gridPositions[randomIndex];
             randomPosition[0] = randomPosition[0] + xAxis;
         return randomPosition;
@@ -150,10 +154,13 @@ public GameObject[] floorTiles;
             }
              else 
             {
-                // The room at offset 80 gets the maze instead of random tiles.
+                // The room at offset 80 gets the maze instead of random tiles, carved by the first call.
                 if(i == 20 * 2 * 2)
                 {
-                    LayoutObjectAtMaze(i);
+                    if (visited.Count == 0)
+                    {
+                        LayoutObjectAtMaze(i);
+                    }
                 }
                 else { 
                 for (int y = 0; y < objectCount; y++)
@@ -192,28 +199,29 @@ public GameObject[] floorTiles;
     }
 
     /// <summary>
-    /// Adds the neighbours at +-1 and +-(columns - 2) in list order to the frontier if they are
-    /// still closed. A cell may be added more than once.
+    /// Adds the neighbours at +-1 (the same column, where the cell beyond is in it too) and
+    /// +-(rows - 4) (the next columns) in list order to the frontier if they are still closed. A
+    /// cell may be added more than once.
     /// </summary>
     void AddWalls(int cellIndex)
     {
         if (cellIndex >= (columns) && cellIndex <= ((columns) * (rows - 2)) - ((rows - 2)))
         {
-            if (visitedWalls.IndexOf(gridPositions[cellIndex + 1]) == -1)
+            if (cellIndex % (rows - 4) < (rows - 4) - 2 && visitedWalls.IndexOf(gridPositions[cellIndex + 1]) == -1)
             {
                 walls.Add(gridPositions[cellIndex + 1]);
             }
-            if (visitedWalls.IndexOf(gridPositions[cellIndex - 1]) == -1)
+            if (cellIndex % (rows - 4) >= 2 && visitedWalls.IndexOf(gridPositions[cellIndex - 1]) == -1)
             {
                 walls.Add(gridPositions[cellIndex - 1]);
             }
-            if (visitedWalls.IndexOf(gridPositions[(cellIndex + (columns - 2))]) == -1)
+            if (visitedWalls.IndexOf(gridPositions[(cellIndex + (rows - 4))]) == -1)
             {
-                walls.Add(gridPositions[cellIndex + ((columns - 2))]);
+                walls.Add(gridPositions[cellIndex + ((rows - 4))]);
             }
-            if (visitedWalls.IndexOf(gridPositions[(cellIndex - (columns - 2))]) == -1)
+            if (visitedWalls.IndexOf(gridPositions[(cellIndex - (rows - 4))]) == -1)
             {
-                walls.Add(gridPositions[cellIndex - ((columns - 2))]);
+                walls.Add(gridPositions[cellIndex - ((rows - 4))]);
             }
         }
     }
@@ -226,9 +234,9 @@ public GameObject[] floorTiles;
         int cellIndex = gridPositions.IndexOf(activeCell);
         visited.Add(activeCell);
         AddWalls(cellIndex);
-      // Each pass removes one frontier entry and can add up to four. The loop ends once the
-      // frontier holds 80 or more.
-      while (walls.Count < 80) {
+      // Each pass removes one frontier entry and can add up to four. The loop ends when the
+      // frontier is empty.
+      while (walls.Count > 0) {
             int nextCell = cellIndex;
             // cellIndex stays the start cell for the whole loop.
             if (cellIndex >= (2*columns-4) && cellIndex <= ((columns - 2) * (rows - 2)) - (2 * (columns - 2)))
@@ -251,13 +259,13 @@ public GameObject[] floorTiles;
                         {
                             nextCell = temp - 1;
                         }
-                        if (visited.Contains(gridPositions[temp + (columns - 2)]))
+                        if (visited.Contains(gridPositions[temp + (rows - 4)]))
                         {
-                            nextCell = temp + (columns - 2);
+                            nextCell = temp + (rows - 4);
                         }
-                        if (visited.Contains(gridPositions[temp - (columns - 2)]))
+                        if (visited.Contains(gridPositions[temp - (rows - 4)]))
                         {
-                            nextCell = temp - (columns - 2);
+                            nextCell = temp - (rows - 4);
                         }
                     }
                     // The cell opposite nextCell across the wall is carved, and the wall opened,
@@ -266,11 +274,11 @@ public GameObject[] floorTiles;
                     {
                         if (temp - nextCell > 1)
                         {
-                            if(!visited.Contains(gridPositions[nextCell+2*(columns-2)]))
+                            if(!visited.Contains(gridPositions[nextCell+2*(rows-4)]))
                             {
                                 visitedWalls.Add(gridPositions[temp]);
-                                visited.Add(gridPositions[nextCell + 2 * (columns - 2)]);
-                                nextCell = nextCell + 2 * (columns - 2);
+                                visited.Add(gridPositions[nextCell + 2 * (rows - 4)]);
+                                nextCell = nextCell + 2 * (rows - 4);
                                 AddWalls(nextCell);
                             }
                         }
@@ -284,11 +292,11 @@ public GameObject[] floorTiles;
                     } else { 
                         if (nextCell - temp > 1)
                         {
-                            if (!visited.Contains(gridPositions[nextCell - 2 * (columns - 2)]))
+                            if (!visited.Contains(gridPositions[nextCell - 2 * (rows - 4)]))
                             {
                                 visitedWalls.Add(gridPositions[temp]);
-                                visited.Add(gridPositions[nextCell - 2 * (columns - 2)]);
-                                nextCell = nextCell - 2 * (columns - 2);
+                                visited.Add(gridPositions[nextCell - 2 * (rows - 4)]);
+                                nextCell = nextCell - 2 * (rows - 4);
                                 AddWalls(nextCell);
                             }
                         }

@@ -140,5 +140,6 @@ public class Boss : MonoBehaviour
         // does not change speed.
         direction = player.transform.position - transform.position;
         b.Direction = direction;
+        b.creator = gameObject;
     }
 }

@@ -266,8 +266,12 @@ public class Collision : MonoBehaviour
             // shooter's hit flag.
             if (player.isReflecting)
             {
-                other.GetComponent<Bullet>().creator.GetComponent<EnemyStat>().enemyHealth -= other.GetComponent<Bullet>().Damage * 2;
-                other.GetComponent<Bullet>().creator.GetComponent<EnemyShooter>().getDMG = true;
+                // A shooter that is already gone takes nothing.
+                if (other.GetComponent<Bullet>().creator != null)
+                {
+                    other.GetComponent<Bullet>().creator.GetComponent<EnemyStat>().enemyHealth -= other.GetComponent<Bullet>().Damage * 2;
+                    other.GetComponent<Bullet>().creator.GetComponent<EnemyShooter>().getDMG = true;
+                }
                 player.attack = false;
             }
             else if(tag != "Immune")
@@ -311,9 +315,7 @@ public class Collision : MonoBehaviour
             {
                 Destroy(other.gameObject);
                 player.bluekey = false;
-                // Found by tag, so the HUD key entry must carry the KeyBlue tag and a KeyUI
-                // component.
-                GameObject.FindGameObjectWithTag("KeyBlue").GetComponent<KeyUI>().UsedKey();
+                colorKeys[(int)ColorKeys.Blue].UsedKey();
                 // After one blue lock opens, the remaining blue locks become solid again until
                 // another blue key is taken.
                 for (int i = 0; i < GameObject.FindGameObjectsWithTag("LockBlue").Length; i++)
@@ -346,7 +348,7 @@ public class Collision : MonoBehaviour
             {
                 Destroy(other.gameObject);
                 player.greenkey = false;
-                GameObject.FindGameObjectWithTag("KeyGreen").GetComponent<KeyUI>().UsedKey();
+                colorKeys[(int)ColorKeys.Green].UsedKey();
                 for (int i = 0; i < GameObject.FindGameObjectsWithTag("LockGreen").Length; i++)
                 {
                     GameObject.FindGameObjectsWithTag("LockGreen")[i].GetComponent<BoxCollider2D>().isTrigger = false;
@@ -405,7 +407,7 @@ public class Collision : MonoBehaviour
             {
                 Destroy(other.gameObject);
                 player.orangekey = false;
-                GameObject.FindGameObjectWithTag("KeyOrange").GetComponent<KeyUI>().UsedKey();
+                colorKeys[(int)ColorKeys.Orange].UsedKey();
                 for (int i = 0; i < GameObject.FindGameObjectsWithTag("LockOrange").Length; i++)
                 {
                     GameObject.FindGameObjectsWithTag("LockOrange")[i].GetComponent<BoxCollider2D>().isTrigger = false;
@@ -434,7 +436,7 @@ public class Collision : MonoBehaviour
             {
                 Destroy(other.gameObject);
                 player.yellowkey = false;
-                GameObject.FindGameObjectWithTag("KeyYellow").GetComponent<KeyUI>().UsedKey();
+                colorKeys[(int)ColorKeys.Yellow].UsedKey();
 
                 for (int i = 0; i < GameObject.FindGameObjectsWithTag("LockYellow").Length; i++)
                 {

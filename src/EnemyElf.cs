@@ -89,9 +89,8 @@ public class EnemyElf : MonoBehaviour
     }
     private Vector3 RandomPosition(List<Vector3> gridPositions)
     {
-        // The integer Random.Range excludes max and starts at 1, so entry 0 is never picked and
-        // the list needs at least two entries.
-        int randomIndex = Random.Range(1, gridPositions.Count);
+        // The integer Random.Range excludes max, so any entry can be picked.
+        int randomIndex = Random.Range(0, gridPositions.Count);
         Vector3 randomPosition = gridPositions[randomIndex];
         return randomPosition;
     }

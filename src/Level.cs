@@ -46,9 +46,11 @@ public class Level : MonoBehaviour
         {
             levelUpText.text = "Level UP\nCurrent level: " + currentLvl + "\nSpecial points: +1";
             levelUpImage.SetActive(true);
-            // Invoke is repeated each frame until the hide runs, so the popup stays up for about
-            // the delay after the last frame it was requested.
+            // One hide is pending at a time, so the popup stays up for the delay after the last
+            // level-up.
+            CancelInvoke("HideLevelUpImage");
             Invoke("HideLevelUpImage", levelUpDelay);
+            printLevelUp = false;
         }
 
         // Saved values are reapplied every frame and override the serialized start values once

@@ -22,6 +22,10 @@ public class MutagenManager : MonoBehaviour
 
     private GameObject barrier;
 
+    // The enemies and leaders that EnemySlow slowed, the only ones its restore speeds up again.
+    private GameObject[] slowedEnemies;
+    private GameObject[] slowedLeaders;
+
     [SerializeField]
     private bool isChanged;
 
@@ -403,7 +407,7 @@ public class MutagenManager : MonoBehaviour
     /// </summary>
     void EnemySlow()
     {
-        GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
+        GameObject[] enemies = slowedEnemies = GameObject.FindGameObjectsWithTag("Enemy");
 
         foreach (GameObject obj in enemies)
         {
@@ -419,7 +423,7 @@ public class MutagenManager : MonoBehaviour
                 obj.GetComponent<Enemy>().stat.enemyMoveSpeed *= 0.25f;
             }
         }
-        GameObject[] enemiesLeader = GameObject.FindGameObjectsWithTag("EnemyLeader");
+        GameObject[] enemiesLeader = slowedLeaders = GameObject.FindGameObjectsWithTag("EnemyLeader");
 
         foreach (GameObject obj in enemiesLeader)
         {
@@ -436,8 +440,8 @@ public class MutagenManager : MonoBehaviour
         StartCoroutine(DisableSlowFromEnemiesAfterTime(4f));
     }
     /// <summary>
-    /// Restores only enemies still present after the wait, using the inverse of the factors in
-    /// EnemySlow.
+    /// Restores only enemies still present after the wait that EnemySlow slowed, using the inverse
+    /// of the factors in EnemySlow.
     /// </summary>
     IEnumerator DisableSlowFromEnemiesAfterTime(float time)
     {
@@ -447,6 +451,11 @@ public class MutagenManager : MonoBehaviour
 
         foreach (GameObject obj in enemies)
         {
+            // Enemies that came during the wait were never slowed.
+            if (System.Array.IndexOf(slowedEnemies, obj) < 0)
+            {
+                continue;
+            }
 
             if (obj.name == "Cowboy(Clone)")
             {
@@ -463,6 +472,10 @@ public class MutagenManager : MonoBehaviour
 
         foreach (GameObject obj in enemiesLeader)
         {
+            if (System.Array.IndexOf(slowedLeaders, obj) < 0)
+            {
+                continue;
+            }
             if (obj.name == "CowboyLeader(Clone)")
             {
                 obj.GetComponent<EnemyShooter>().stat.enemyMoveSpeed *= 2;

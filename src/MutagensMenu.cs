@@ -139,6 +139,8 @@ public class MutagensMenu : MonoBehaviour
 
         if (Input.GetKeyDown(KeyCode.Escape))
         {
+            // The mutagens menu gives way to the pause menu.
+            mutagensMenuCanvas.SetActive(false);
             isPaused = true;
             mutagenMenu = false;
             normalMenu = true;
@@ -222,6 +224,7 @@ public class MutagensMenu : MonoBehaviour
         normalMenu = false;
         diedMenu = false;
         deadBossMenu = false;
+        portalMenu = false;
     }
 
 

@@ -102,6 +102,10 @@ public class Player : Character
 
     private float timerTime = 0.5f;
 
+    // The speed that the elves hand back once the last of them is gone; 0 when there is none to
+    // hand back.
+    private float tmpSpeed;
+
     protected override void Start()
     {
         musicManager = (MusicManager)FindObjectOfType(typeof(MusicManager));
@@ -191,25 +195,25 @@ public class Player : Character
             mouseShooting = false;
         }
 
-        // When an EnemyElf exists its slow flag or playerSpeed overrides speed; with none, speed
-        // keeps its current value.
-        float tmpSpeed = speed;
+        // When an EnemyElf exists its slow flag or playerSpeed overrides speed; on the first frame
+        // with none, speed goes back to that playerSpeed and then keeps its current value.
         if (FindObjectOfType<EnemyElf>())
         {
             EnemyElf closest = FindClosestEnemy();
+            tmpSpeed = closest.playerSpeed;
             if (closest.slow)
             {
                 speed = 2;
             }
             else
             {                
-                tmpSpeed = closest.playerSpeed;
                 speed = closest.playerSpeed;
             }
          }
-        else
+        else if (tmpSpeed != 0)
         {
             speed = tmpSpeed;
+            tmpSpeed = 0;
         }
 
 

@@ -21,6 +21,8 @@ public class BossTests
         }
         player.transform.position = boss.transform.position + new Vector3(4f, 0f, 0f);
         float health = player.health.MyCurrentValue;
+        Assert.True(Scene.RunUntil(() => GameObject.Find("BossRocket(Clone)") != null, 120));
+        Assert.Same(boss, GameObject.Find("BossRocket(Clone)").GetComponent<Bullet>().creator);
         Assert.True(Scene.RunUntil(() => player.health.MyCurrentValue < health, 300));
         Assert.Equal(health - 20, player.health.MyCurrentValue);
         Assert.NotNull(GameObject.Find("Explosion(Clone)"));
@@ -65,5 +67,16 @@ public class BossTests
         Assert.True(Scene.Sound("music").isPlaying);
         Assert.True(Scene.RunUntil(() => GameObject.Find("DeadBossCanvas") != null, 5));
         Assert.Equal(0f, Time.timeScale);
+
+        EnemyElf[] rest = Object.FindObjectsOfType<EnemyElf>();
+        player.transform.position = rest[0].transform.position + new Vector3(1f, 0f, 0f);
+        Scene.Run(2);
+        Assert.Equal(2f, player.speed);
+        foreach (EnemyElf elf in rest)
+        {
+            Object.Destroy(elf.gameObject);
+        }
+        Scene.Run(2);
+        Assert.Equal(5f, player.speed);
     }
 }

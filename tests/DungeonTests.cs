@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -44,6 +45,7 @@ public class DungeonTests
 
         Assert.True(Inside(rooms[0], At("Boss(Clone)").Single()));
         Room hide = rooms[1];
+        Assert.Equal(new[] { 20, 20 }, new[] { hide.roomWidth, hide.roomHeight });
         Assert.Equal(26, At("Lava(Clone)").Count(p => Inside(hide, p)));
         Assert.Equal(5, At("IceUp(Clone)").Count(p => Inside(hide, p)));
         Assert.Equal(5, At("IceRight(Clone)").Count(p => Inside(hide, p)));
@@ -71,5 +73,25 @@ public class DungeonTests
             }
         }
         Assert.NotEmpty(At("ZombieLeader(Clone)").Concat(At("CowboyLeader(Clone)")));
+    }
+
+    [Fact]
+    public void SmallRoomsTakeTheirOnlyWallCandidateAndStopAddingChestsWhenFull()
+    {
+        Scene.Load("MainScene", 1);
+        BoardCreator board = Scene.Find<BoardCreator>();
+        board.roomWidth = board.roomHeight = new IntRange(10, 11);
+        board.chestsCount = new IntRange(120, 120);
+        Assert.True(Task.Run(() => Scene.Run(1)).Wait(60000));
+        Assert.Empty(EngineLoop.exceptions);
+        Room middle = board.rooms[Mathf.RoundToInt(board.rooms.Length * 0.5f)];
+        for (int x = middle.xPos; x < middle.xPos + middle.roomWidth; x++)
+        {
+            for (int y = middle.yPos; y < middle.yPos + middle.roomHeight; y++)
+            {
+                Assert.True(board.lockedObjectsArea.checkIfAreaContainsSinglePlace(x, y));
+            }
+        }
+        Assert.DoesNotContain(Scene.Player.transform.position, At("Chest(Clone)"));
     }
 }

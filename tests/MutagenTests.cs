@@ -94,6 +94,22 @@ public class MutagenTests
     }
 
     [Fact]
+    public void EnemySlowRestoresOnlyTheEnemiesItSlowed()
+    {
+        Player player = Scene.Dungeon();
+        Touch(player, "MutagenG");
+        Touch(player, "MutagenR");
+        EnemyStat slowed = Scene.Spawn("Zombie", Scene.Empty + new Vector3(10f, 0f, 0f)).GetComponent<EnemyStat>();
+        float speed = slowed.enemyMoveSpeed;
+        Scene.Run(1, KeyCode.Space);
+        Assert.Equal(speed / 4, slowed.enemyMoveSpeed);
+        EnemyStat newcomer = Scene.Spawn("Zombie", Scene.Empty - new Vector3(10f, 0f, 0f)).GetComponent<EnemyStat>();
+        Scene.Run(250);
+        Assert.Equal(speed, slowed.enemyMoveSpeed);
+        Assert.Equal(speed, newcomer.enemyMoveSpeed);
+    }
+
+    [Fact]
     public void InvisibleKeepsEnemyBulletsOffForFourSeconds()
     {
         Player player = UseSpecialAction("MutagenB", "MutagenG");

@@ -106,6 +106,16 @@ public class PickupTests
         Assert.Equal("Press L to activate portal", Scene.Get<Text>("StrategyText").text);
         Scene.Run(1, KeyCode.L);
         Scene.Run(1);
+        Assert.NotNull(GameObject.Find("PortalCanvas"));
+        Scene.Run(1, KeyCode.Escape);
+        Program.Execute("click MutagensMenu ContinueButton");
+        Scene.Run(1);
+        Scene.Run(1, KeyCode.Escape);
+        Scene.Run(1);
+        Assert.NotNull(GameObject.Find("PauseCanvas"));
+        Program.Execute("click MutagensMenu ContinueButton");
+        Scene.Run(1, KeyCode.L);
+        Scene.Run(1);
         Text decision = Scene.Get<Text>("PortalCanvas/PortalImage/TeleportDecisionText");
         Program.Execute("click MutagensMenu GoToBossRoomButton");
         Assert.Equal("You have to kill the boss if you want to go there!", decision.text);

@@ -24,6 +24,14 @@ public class RoomsTests
         Assert.Equal(new float[] { 61 }, Xs("LockedRightExit(Clone)"));
         Assert.Equal(new float[] { 40, 80, 120 }, Xs("LeftExit(Clone)"));
         Assert.NotEmpty(Xs("MazeWall(Clone)"));
+        Vector3[] maze = Object.FindObjectsOfType<SpriteRenderer>().Where(r => r.name == "MazeWall(Clone)").Select(r => r.transform.position).ToArray();
+        for (int x = 82; x <= 100; x += 2)
+        {
+            for (int y = 4; y <= 18; y += 2)
+            {
+                Assert.Contains(new Vector3(x, y, 0f), maze);
+            }
+        }
         Assert.All(Xs("MazeWall(Clone)"), x => Assert.InRange(x, 81, 100));
         Assert.All(Xs("Wall(Clone)").Concat(Xs("KeyBlue(Clone)")).Concat(Xs("KeyGreen(Clone)")), x => Assert.True(x < 80 || x > 101));
         float[] zombies = Xs("Zombie(Clone)").Concat(Xs("ZombieLeader(Clone)")).ToArray();

@@ -11,6 +11,11 @@ namespace UnityEngine
             EngineLoop.ScheduleInvoke(this, methodName, time);
         }
 
+        public void CancelInvoke(string methodName)
+        {
+            EngineLoop.CancelInvoke(this, methodName);
+        }
+
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             return EngineLoop.StartCoroutine(this, routine);
