@@ -440,19 +440,19 @@ public class MutagenManager : MonoBehaviour
         StartCoroutine(DisableSlowFromEnemiesAfterTime(4f));
     }
     /// <summary>
-    /// Restores only enemies still present after the wait that EnemySlow slowed, using the inverse
-    /// of the factors in EnemySlow.
+    /// Restores the enemies that EnemySlow slowed and that are still present after the wait, using
+    /// the inverse of the factors in EnemySlow; ones that came during the wait were never slowed.
     /// </summary>
     IEnumerator DisableSlowFromEnemiesAfterTime(float time)
     {
         GameObject.FindGameObjectWithTag("SpecialActionTimer").GetComponent<SpecialActionTimeUI>().FadingInTime(time);
         yield return new WaitForSeconds(time);
-        GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
+        GameObject[] enemies = slowedEnemies;
 
         foreach (GameObject obj in enemies)
         {
-            // Enemies that came during the wait were never slowed.
-            if (System.Array.IndexOf(slowedEnemies, obj) < 0)
+            // Enemies killed during the wait are gone.
+            if (obj == null)
             {
                 continue;
             }
@@ -468,11 +468,11 @@ public class MutagenManager : MonoBehaviour
             }
 
         }
-        GameObject[] enemiesLeader = GameObject.FindGameObjectsWithTag("EnemyLeader");
+        GameObject[] enemiesLeader = slowedLeaders;
 
         foreach (GameObject obj in enemiesLeader)
         {
-            if (System.Array.IndexOf(slowedLeaders, obj) < 0)
+            if (obj == null)
             {
                 continue;
             }
