@@ -233,13 +233,13 @@ public class BoardCreator : AbstractBoard {
         }
         // Portals go one tile in from the corner of the first room, the second-to-last room and
         // the player room. Each cell is reserved for the same reason.
-        GameObject savePoint = Instantiate(portals[0], new Vector3(rooms[0].xPos + 1, rooms[0].yPos + 1, 0), Quaternion.identity) as GameObject;
+        GameObject savePoint = Instantiate(portals[0], new Vector3(rooms[0].xPos + 1, rooms[0].yPos + 1, 0), Quaternion.identity);
         lockedObjectsArea.addSinglePlaceToArea(rooms[0].xPos + 1, rooms[0].yPos + 1);
 
-        GameObject savePointBoss = Instantiate(portals[0], new Vector3(rooms[rooms.Length - 2].xPos + 1, rooms[rooms.Length - 2].yPos + 1, 0), Quaternion.identity) as GameObject;
+        GameObject savePointBoss = Instantiate(portals[0], new Vector3(rooms[rooms.Length - 2].xPos + 1, rooms[rooms.Length - 2].yPos + 1, 0), Quaternion.identity);
         lockedObjectsArea.addSinglePlaceToArea(rooms[rooms.Length - 2].xPos + 1, rooms[rooms.Length - 2].yPos + 1);
 
-        GameObject savePointPlayer = Instantiate(portals[0], new Vector3(rooms[Mathf.RoundToInt(rooms.Length * 0.5f)].xPos + 1, rooms[Mathf.RoundToInt(rooms.Length * 0.5f)].yPos + 1, 0), Quaternion.identity) as GameObject;
+        GameObject savePointPlayer = Instantiate(portals[0], new Vector3(rooms[Mathf.RoundToInt(rooms.Length * 0.5f)].xPos + 1, rooms[Mathf.RoundToInt(rooms.Length * 0.5f)].yPos + 1, 0), Quaternion.identity);
         lockedObjectsArea.addSinglePlaceToArea(rooms[Mathf.RoundToInt(rooms.Length * 0.5f)].xPos + 1, rooms[Mathf.RoundToInt(rooms.Length * 0.5f)].yPos + 1);
     }
 
@@ -532,7 +532,7 @@ public class BoardCreator : AbstractBoard {
         Vector3 position = new Vector3(xCoord, yCoord, 0f);
 
         // Create an instance of the prefab from the random index of the array.
-        GameObject tileInstance = Instantiate(prefabs[randomIndex], position, Quaternion.identity) as GameObject;
+        GameObject tileInstance = Instantiate(prefabs[randomIndex], position, Quaternion.identity);
 
         // Set the tile's parent to the board holder.
         tileInstance.transform.parent = boardHolder.transform;
@@ -1032,7 +1032,7 @@ public class BoardCreator : AbstractBoard {
 
             for (int i = rooms[rooms.Length - 1].xPos + 1; i < rooms[rooms.Length - 1].xPos + rooms[rooms.Length - 1].roomWidth - 1; i++) {
                 for (int j = rooms[rooms.Length - 1].yPos + 1; j < rooms[rooms.Length - 1].yPos + rooms[rooms.Length - 1].roomHeight - 1; j++) {
-                    activeCell = new Vector3((int)i, (int)j, 0f);
+                    activeCell = new Vector3(i, j, 0f);
                     if (visitedWalls.Contains(activeCell)) {
                         mazeObjectsTiles.Add(activeCell);
                     }

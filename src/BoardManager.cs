@@ -110,7 +110,7 @@ public GameObject[] floorTiles;
                     {
                         continue;
                     }
-                    GameObject instance = Instantiate(toInstantiate, exitPosition, Quaternion.identity) as GameObject;
+                    GameObject instance = Instantiate(toInstantiate, exitPosition, Quaternion.identity);
                     instance.transform.SetParent(boardHolder);
                 }
             }

@@ -66,7 +66,7 @@ public class Boss : MonoBehaviour
 
     private void AddEnemy()
     {
-        GameObject desiredEnemy = (GameObject)Instantiate(enemyElf, transform.position, transform.rotation);
+        GameObject desiredEnemy = Instantiate(enemyElf, transform.position, transform.rotation);
         EnemyElf e = desiredEnemy.GetComponent<EnemyElf>();
     }
 
@@ -134,7 +134,7 @@ public class Boss : MonoBehaviour
 
     void Fire()
     {
-        GameObject desiredRocket = (GameObject)Instantiate(rocket, transform.position, transform.rotation);
+        GameObject desiredRocket = Instantiate(rocket, transform.position, transform.rotation);
         Bullet b = desiredRocket.GetComponent<Bullet>();
         // Aimed where the player is when the rocket spawns. Bullet normalizes it, so the distance
         // does not change speed.

@@ -12,31 +12,31 @@ public class MusicManager : MonoBehaviour
     void Start()
     {
         // Sources are created in Start; calling a Play method before Start has run throws.
-        riseSound = gameObject.AddComponent<AudioSource>() as AudioSource;
+        riseSound = gameObject.AddComponent<AudioSource>();
         // Clips load from Resources by path; a missing file leaves the clip null and that source
         // plays nothing.
         AudioClip rise = Resources.Load("SFX/Rise01") as AudioClip;
         riseSound.clip = rise;
 
-        coinSound = gameObject.AddComponent<AudioSource>() as AudioSource;
+        coinSound = gameObject.AddComponent<AudioSource>();
         AudioClip coin = Resources.Load("SFX/Coin01") as AudioClip;
         coinSound.clip = coin;
 
-        gameMusic = gameObject.AddComponent<AudioSource>() as AudioSource;
+        gameMusic = gameObject.AddComponent<AudioSource>();
         AudioClip music = Resources.Load("Music/music") as AudioClip;
         gameMusic.clip = music;
         gameMusic.loop = true;
 
-        battleMusic = gameObject.AddComponent<AudioSource>() as AudioSource;
+        battleMusic = gameObject.AddComponent<AudioSource>();
         AudioClip battleMusic1 = Resources.Load("Music/battleThemeA") as AudioClip;
         battleMusic.clip = battleMusic1;
         battleMusic.loop = true;
 
-        healthSound = gameObject.AddComponent<AudioSource>() as AudioSource;
+        healthSound = gameObject.AddComponent<AudioSource>();
         AudioClip healthSound1 = Resources.Load("SFX/healthSound") as AudioClip;
         healthSound.clip = healthSound1;
 
-        clickSound = gameObject.AddComponent<AudioSource>() as AudioSource;
+        clickSound = gameObject.AddComponent<AudioSource>();
         AudioClip clickSound1 = Resources.Load("SFX/click") as AudioClip;
         clickSound.clip = clickSound1;
 
