@@ -233,13 +233,13 @@ public class BoardCreator : AbstractBoard {
         }
         // Portals go one tile in from the corner of the first room, the second-to-last room and
         // the player room. Each cell is reserved for the same reason.
-        GameObject savePoint = Instantiate(portals[0], new Vector3(rooms[0].xPos + 1, rooms[0].yPos + 1, 0), Quaternion.identity);
+        Instantiate(portals[0], new Vector3(rooms[0].xPos + 1, rooms[0].yPos + 1, 0), Quaternion.identity);
         lockedObjectsArea.addSinglePlaceToArea(rooms[0].xPos + 1, rooms[0].yPos + 1);
 
-        GameObject savePointBoss = Instantiate(portals[0], new Vector3(rooms[rooms.Length - 2].xPos + 1, rooms[rooms.Length - 2].yPos + 1, 0), Quaternion.identity);
+        Instantiate(portals[0], new Vector3(rooms[rooms.Length - 2].xPos + 1, rooms[rooms.Length - 2].yPos + 1, 0), Quaternion.identity);
         lockedObjectsArea.addSinglePlaceToArea(rooms[rooms.Length - 2].xPos + 1, rooms[rooms.Length - 2].yPos + 1);
 
-        GameObject savePointPlayer = Instantiate(portals[0], new Vector3(rooms[Mathf.RoundToInt(rooms.Length * 0.5f)].xPos + 1, rooms[Mathf.RoundToInt(rooms.Length * 0.5f)].yPos + 1, 0), Quaternion.identity);
+        Instantiate(portals[0], new Vector3(rooms[Mathf.RoundToInt(rooms.Length * 0.5f)].xPos + 1, rooms[Mathf.RoundToInt(rooms.Length * 0.5f)].yPos + 1, 0), Quaternion.identity);
         lockedObjectsArea.addSinglePlaceToArea(rooms[Mathf.RoundToInt(rooms.Length * 0.5f)].xPos + 1, rooms[Mathf.RoundToInt(rooms.Length * 0.5f)].yPos + 1);
     }
 
@@ -914,82 +914,82 @@ public class BoardCreator : AbstractBoard {
             // Extends the wall at y offset 6 downward at x offset 3, to offsets 5 and 4.
             Instantiate(hrTile, new Vector3(rooms[1].xPos + 3, rooms[1].yPos + 5, 0f), Quaternion.identity);
             Instantiate(hrTile, new Vector3(rooms[1].xPos + 3, rooms[1].yPos + 4, 0f), Quaternion.identity);
-            GameObject chipsToSpawnPrefab = Instantiate(chipsDoors[3], new Vector3(rooms[1].xPos + 9, rooms[1].yPos + 2, 0f), Quaternion.identity);
-            chipsToSpawnPrefab = Instantiate(chipsDoors[0], new Vector3(rooms[1].xPos + 15, rooms[1].yPos + 14, 0f), Quaternion.identity);
-            chipsToSpawnPrefab = Instantiate(chipsDoors[2], new Vector3(rooms[1].xPos + 15, rooms[1].yPos + 5, 0f), Quaternion.identity);
-            chipsToSpawnPrefab = Instantiate(chipsDoors[1], new Vector3(rooms[1].xPos + 6, rooms[1].yPos + 9, 0f), Quaternion.identity);
-            chipsToSpawnPrefab = Instantiate(chipsDoors[0], new Vector3(rooms[1].xPos + 7, rooms[1].yPos + 14, 0f), Quaternion.identity);
-            chipsToSpawnPrefab = Instantiate(chipsDoors[3], new Vector3(rooms[1].xPos + 13, rooms[1].yPos + 9, 0f), Quaternion.identity);
-            chipsToSpawnPrefab = Instantiate(chipsKeys[3], new Vector3(rooms[1].xPos + 9, rooms[1].yPos + 9, 0f), Quaternion.identity);
-            chipsToSpawnPrefab = Instantiate(chipsKeys[0], new Vector3(rooms[1].xPos + 16, rooms[1].yPos + 9, 0f), Quaternion.identity);
-            chipsToSpawnPrefab = Instantiate(chipsKeys[3], new Vector3(rooms[1].xPos + 4, rooms[1].yPos + 9, 0f), Quaternion.identity);
-            chipsToSpawnPrefab = Instantiate(chipsKeys[1], new Vector3(rooms[1].xPos + 3, rooms[1].yPos + 16, 0f), Quaternion.identity);
-            chipsToSpawnPrefab = Instantiate(chipsKeys[0], new Vector3(rooms[1].xPos + 16, rooms[1].yPos + 3, 0f), Quaternion.identity);
-            chipsToSpawnPrefab = Instantiate(chipsKeys[2], new Vector3(rooms[1].xPos + 4, rooms[1].yPos + 2, 0f), Quaternion.identity);
-            chipsToSpawnPrefab = Instantiate(chipsKeys[3], new Vector3(rooms[1].xPos + 12, rooms[1].yPos + 16, 0f), Quaternion.identity);
-            chipsToSpawnPrefab = Instantiate(specialPoint, new Vector3(rooms[1].xPos + 4, rooms[1].yPos + 7, 0f), Quaternion.identity);
-            chipsToSpawnPrefab = Instantiate(specialPoint, new Vector3(rooms[1].xPos + 14, rooms[1].yPos + 4, 0f), Quaternion.identity);
-            chipsToSpawnPrefab = Instantiate(specialPoint, new Vector3(rooms[1].xPos + 14, rooms[1].yPos + 16, 0f), Quaternion.identity);
+            Instantiate(chipsDoors[3], new Vector3(rooms[1].xPos + 9, rooms[1].yPos + 2, 0f), Quaternion.identity);
+            Instantiate(chipsDoors[0], new Vector3(rooms[1].xPos + 15, rooms[1].yPos + 14, 0f), Quaternion.identity);
+            Instantiate(chipsDoors[2], new Vector3(rooms[1].xPos + 15, rooms[1].yPos + 5, 0f), Quaternion.identity);
+            Instantiate(chipsDoors[1], new Vector3(rooms[1].xPos + 6, rooms[1].yPos + 9, 0f), Quaternion.identity);
+            Instantiate(chipsDoors[0], new Vector3(rooms[1].xPos + 7, rooms[1].yPos + 14, 0f), Quaternion.identity);
+            Instantiate(chipsDoors[3], new Vector3(rooms[1].xPos + 13, rooms[1].yPos + 9, 0f), Quaternion.identity);
+            Instantiate(chipsKeys[3], new Vector3(rooms[1].xPos + 9, rooms[1].yPos + 9, 0f), Quaternion.identity);
+            Instantiate(chipsKeys[0], new Vector3(rooms[1].xPos + 16, rooms[1].yPos + 9, 0f), Quaternion.identity);
+            Instantiate(chipsKeys[3], new Vector3(rooms[1].xPos + 4, rooms[1].yPos + 9, 0f), Quaternion.identity);
+            Instantiate(chipsKeys[1], new Vector3(rooms[1].xPos + 3, rooms[1].yPos + 16, 0f), Quaternion.identity);
+            Instantiate(chipsKeys[0], new Vector3(rooms[1].xPos + 16, rooms[1].yPos + 3, 0f), Quaternion.identity);
+            Instantiate(chipsKeys[2], new Vector3(rooms[1].xPos + 4, rooms[1].yPos + 2, 0f), Quaternion.identity);
+            Instantiate(chipsKeys[3], new Vector3(rooms[1].xPos + 12, rooms[1].yPos + 16, 0f), Quaternion.identity);
+            Instantiate(specialPoint, new Vector3(rooms[1].xPos + 4, rooms[1].yPos + 7, 0f), Quaternion.identity);
+            Instantiate(specialPoint, new Vector3(rooms[1].xPos + 14, rooms[1].yPos + 4, 0f), Quaternion.identity);
+            Instantiate(specialPoint, new Vector3(rooms[1].xPos + 14, rooms[1].yPos + 16, 0f), Quaternion.identity);
 
 
             //Deadly tetris
 
-            chipsToSpawnPrefab = Instantiate(lava, new Vector3(rooms[1].xPos + 2, rooms[1].yPos + 17, 0f), Quaternion.identity);
+            Instantiate(lava, new Vector3(rooms[1].xPos + 2, rooms[1].yPos + 17, 0f), Quaternion.identity);
 
-            chipsToSpawnPrefab = Instantiate(lava, new Vector3(rooms[1].xPos + 3, rooms[1].yPos + 17, 0f), Quaternion.identity);
-            chipsToSpawnPrefab = Instantiate(lava, new Vector3(rooms[1].xPos + 4, rooms[1].yPos + 17, 0f), Quaternion.identity);
-            chipsToSpawnPrefab = Instantiate(lava, new Vector3(rooms[1].xPos + 5, rooms[1].yPos + 17, 0f), Quaternion.identity);
-            chipsToSpawnPrefab = Instantiate(lava, new Vector3(rooms[1].xPos + 6, rooms[1].yPos + 17, 0f), Quaternion.identity);
-            chipsToSpawnPrefab = Instantiate(lava, new Vector3(rooms[1].xPos + 7, rooms[1].yPos + 17, 0f), Quaternion.identity);
-            chipsToSpawnPrefab = Instantiate(lava, new Vector3(rooms[1].xPos + 8, rooms[1].yPos + 17, 0f), Quaternion.identity);
+            Instantiate(lava, new Vector3(rooms[1].xPos + 3, rooms[1].yPos + 17, 0f), Quaternion.identity);
+            Instantiate(lava, new Vector3(rooms[1].xPos + 4, rooms[1].yPos + 17, 0f), Quaternion.identity);
+            Instantiate(lava, new Vector3(rooms[1].xPos + 5, rooms[1].yPos + 17, 0f), Quaternion.identity);
+            Instantiate(lava, new Vector3(rooms[1].xPos + 6, rooms[1].yPos + 17, 0f), Quaternion.identity);
+            Instantiate(lava, new Vector3(rooms[1].xPos + 7, rooms[1].yPos + 17, 0f), Quaternion.identity);
+            Instantiate(lava, new Vector3(rooms[1].xPos + 8, rooms[1].yPos + 17, 0f), Quaternion.identity);
 
 
-            chipsToSpawnPrefab = Instantiate(lava, new Vector3(rooms[1].xPos + 2, rooms[1].yPos + 16, 0f), Quaternion.identity);
-            chipsToSpawnPrefab = Instantiate(lava, new Vector3(rooms[1].xPos + 8, rooms[1].yPos + 16, 0f), Quaternion.identity);
+            Instantiate(lava, new Vector3(rooms[1].xPos + 2, rooms[1].yPos + 16, 0f), Quaternion.identity);
+            Instantiate(lava, new Vector3(rooms[1].xPos + 8, rooms[1].yPos + 16, 0f), Quaternion.identity);
 
-            chipsToSpawnPrefab = Instantiate(lava, new Vector3(rooms[1].xPos + 2, rooms[1].yPos + 15, 0f), Quaternion.identity);
+            Instantiate(lava, new Vector3(rooms[1].xPos + 2, rooms[1].yPos + 15, 0f), Quaternion.identity);
 
-            chipsToSpawnPrefab = Instantiate(lava, new Vector3(rooms[1].xPos + 3, rooms[1].yPos + 15, 0f), Quaternion.identity);
-            chipsToSpawnPrefab = Instantiate(lava, new Vector3(rooms[1].xPos + 4, rooms[1].yPos + 15, 0f), Quaternion.identity);
-            chipsToSpawnPrefab = Instantiate(lava, new Vector3(rooms[1].xPos + 5, rooms[1].yPos + 15, 0f), Quaternion.identity);
-            chipsToSpawnPrefab = Instantiate(lava, new Vector3(rooms[1].xPos + 6, rooms[1].yPos + 15, 0f), Quaternion.identity);
+            Instantiate(lava, new Vector3(rooms[1].xPos + 3, rooms[1].yPos + 15, 0f), Quaternion.identity);
+            Instantiate(lava, new Vector3(rooms[1].xPos + 4, rooms[1].yPos + 15, 0f), Quaternion.identity);
+            Instantiate(lava, new Vector3(rooms[1].xPos + 5, rooms[1].yPos + 15, 0f), Quaternion.identity);
+            Instantiate(lava, new Vector3(rooms[1].xPos + 6, rooms[1].yPos + 15, 0f), Quaternion.identity);
 
-            chipsToSpawnPrefab = Instantiate(lava, new Vector3(rooms[1].xPos + 8, rooms[1].yPos + 15, 0f), Quaternion.identity);
+            Instantiate(lava, new Vector3(rooms[1].xPos + 8, rooms[1].yPos + 15, 0f), Quaternion.identity);
 
-            chipsToSpawnPrefab = Instantiate(lava, new Vector3(rooms[1].xPos + 2, rooms[1].yPos + 14, 0f), Quaternion.identity);
+            Instantiate(lava, new Vector3(rooms[1].xPos + 2, rooms[1].yPos + 14, 0f), Quaternion.identity);
 
-            chipsToSpawnPrefab = Instantiate(lava, new Vector3(rooms[1].xPos + 2, rooms[1].yPos + 13, 0f), Quaternion.identity);
+            Instantiate(lava, new Vector3(rooms[1].xPos + 2, rooms[1].yPos + 13, 0f), Quaternion.identity);
 
-            chipsToSpawnPrefab = Instantiate(lava, new Vector3(rooms[1].xPos + 3, rooms[1].yPos + 13, 0f), Quaternion.identity);
-            chipsToSpawnPrefab = Instantiate(lava, new Vector3(rooms[1].xPos + 4, rooms[1].yPos + 13, 0f), Quaternion.identity);
-            chipsToSpawnPrefab = Instantiate(lava, new Vector3(rooms[1].xPos + 5, rooms[1].yPos + 13, 0f), Quaternion.identity);
+            Instantiate(lava, new Vector3(rooms[1].xPos + 3, rooms[1].yPos + 13, 0f), Quaternion.identity);
+            Instantiate(lava, new Vector3(rooms[1].xPos + 4, rooms[1].yPos + 13, 0f), Quaternion.identity);
+            Instantiate(lava, new Vector3(rooms[1].xPos + 5, rooms[1].yPos + 13, 0f), Quaternion.identity);
 
-            chipsToSpawnPrefab = Instantiate(lava, new Vector3(rooms[1].xPos + 5, rooms[1].yPos + 12, 0f), Quaternion.identity);
+            Instantiate(lava, new Vector3(rooms[1].xPos + 5, rooms[1].yPos + 12, 0f), Quaternion.identity);
 
-            chipsToSpawnPrefab = Instantiate(lava, new Vector3(rooms[1].xPos + 5, rooms[1].yPos + 11, 0f), Quaternion.identity);
+            Instantiate(lava, new Vector3(rooms[1].xPos + 5, rooms[1].yPos + 11, 0f), Quaternion.identity);
 
-            chipsToSpawnPrefab = Instantiate(lava, new Vector3(rooms[1].xPos + 4, rooms[1].yPos + 11, 0f), Quaternion.identity);
-            chipsToSpawnPrefab = Instantiate(lava, new Vector3(rooms[1].xPos + 3, rooms[1].yPos + 11, 0f), Quaternion.identity);
-            chipsToSpawnPrefab = Instantiate(lava, new Vector3(rooms[1].xPos + 2, rooms[1].yPos + 11, 0f), Quaternion.identity);
+            Instantiate(lava, new Vector3(rooms[1].xPos + 4, rooms[1].yPos + 11, 0f), Quaternion.identity);
+            Instantiate(lava, new Vector3(rooms[1].xPos + 3, rooms[1].yPos + 11, 0f), Quaternion.identity);
+            Instantiate(lava, new Vector3(rooms[1].xPos + 2, rooms[1].yPos + 11, 0f), Quaternion.identity);
 
-            chipsToSpawnPrefab = Instantiate(lava, new Vector3(rooms[1].xPos + 2, rooms[1].yPos + 10, 0f), Quaternion.identity);
+            Instantiate(lava, new Vector3(rooms[1].xPos + 2, rooms[1].yPos + 10, 0f), Quaternion.identity);
 
 
             // ice[0] runs up column 2 and ice[3] along row 2. Row 2 leaves x offset 4 free, where
             // chipsKeys[2] sits.
-            chipsToSpawnPrefab = Instantiate(ice[0], new Vector3(rooms[1].xPos + 2, rooms[1].yPos + 2, 0f), Quaternion.identity);
+            Instantiate(ice[0], new Vector3(rooms[1].xPos + 2, rooms[1].yPos + 2, 0f), Quaternion.identity);
 
-            chipsToSpawnPrefab = Instantiate(ice[3], new Vector3(rooms[1].xPos + 3, rooms[1].yPos + 2, 0f), Quaternion.identity);
-            chipsToSpawnPrefab = Instantiate(ice[3], new Vector3(rooms[1].xPos + 5, rooms[1].yPos + 2, 0f), Quaternion.identity);
-            chipsToSpawnPrefab = Instantiate(ice[3], new Vector3(rooms[1].xPos + 6, rooms[1].yPos + 2, 0f), Quaternion.identity);
-            chipsToSpawnPrefab = Instantiate(ice[3], new Vector3(rooms[1].xPos + 7, rooms[1].yPos + 2, 0f), Quaternion.identity);
-            chipsToSpawnPrefab = Instantiate(ice[3], new Vector3(rooms[1].xPos + 8, rooms[1].yPos + 2, 0f), Quaternion.identity);
+            Instantiate(ice[3], new Vector3(rooms[1].xPos + 3, rooms[1].yPos + 2, 0f), Quaternion.identity);
+            Instantiate(ice[3], new Vector3(rooms[1].xPos + 5, rooms[1].yPos + 2, 0f), Quaternion.identity);
+            Instantiate(ice[3], new Vector3(rooms[1].xPos + 6, rooms[1].yPos + 2, 0f), Quaternion.identity);
+            Instantiate(ice[3], new Vector3(rooms[1].xPos + 7, rooms[1].yPos + 2, 0f), Quaternion.identity);
+            Instantiate(ice[3], new Vector3(rooms[1].xPos + 8, rooms[1].yPos + 2, 0f), Quaternion.identity);
 
 
-            chipsToSpawnPrefab = Instantiate(ice[0], new Vector3(rooms[1].xPos + 2, rooms[1].yPos + 3, 0f), Quaternion.identity);
-            chipsToSpawnPrefab = Instantiate(ice[0], new Vector3(rooms[1].xPos + 2, rooms[1].yPos + 4, 0f), Quaternion.identity);
-            chipsToSpawnPrefab = Instantiate(ice[0], new Vector3(rooms[1].xPos + 2, rooms[1].yPos + 5, 0f), Quaternion.identity);
-            chipsToSpawnPrefab = Instantiate(ice[0], new Vector3(rooms[1].xPos + 2, rooms[1].yPos + 6, 0f), Quaternion.identity);
+            Instantiate(ice[0], new Vector3(rooms[1].xPos + 2, rooms[1].yPos + 3, 0f), Quaternion.identity);
+            Instantiate(ice[0], new Vector3(rooms[1].xPos + 2, rooms[1].yPos + 4, 0f), Quaternion.identity);
+            Instantiate(ice[0], new Vector3(rooms[1].xPos + 2, rooms[1].yPos + 5, 0f), Quaternion.identity);
+            Instantiate(ice[0], new Vector3(rooms[1].xPos + 2, rooms[1].yPos + 6, 0f), Quaternion.identity);
 
 
         }
@@ -1043,11 +1043,11 @@ public class BoardCreator : AbstractBoard {
             // RandomPosition does not remove the cell it returns, so the prize's cell is taken out
             // before the boss key is drawn.
             Vector3 mazePrizePosition = RandomPosition(mazeObjectsTiles);
-            GameObject g = Instantiate(mazePrize, mazePrizePosition, Quaternion.identity);
+            Instantiate(mazePrize, mazePrizePosition, Quaternion.identity);
             mazeObjectsTiles.Remove(mazePrizePosition);
 
             Vector3 mazeBossKeyPosition = RandomPosition(mazeObjectsTiles);
-            GameObject h = Instantiate(bossKey, mazeBossKeyPosition, Quaternion.identity);
+            Instantiate(bossKey, mazeBossKeyPosition, Quaternion.identity);
         }
     }
 

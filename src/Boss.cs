@@ -66,8 +66,7 @@ public class Boss : MonoBehaviour
 
     private void AddEnemy()
     {
-        GameObject desiredEnemy = Instantiate(enemyElf, transform.position, transform.rotation);
-        EnemyElf e = desiredEnemy.GetComponent<EnemyElf>();
+        Instantiate(enemyElf, transform.position, transform.rotation);
     }
 
     public void CheckingIsDead()

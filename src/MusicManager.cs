@@ -15,30 +15,24 @@ public class MusicManager : MonoBehaviour
         riseSound = gameObject.AddComponent<AudioSource>();
         // Clips load from Resources by path; a missing file leaves the clip null and that source
         // plays nothing.
-        AudioClip rise = Resources.Load("SFX/Rise01") as AudioClip;
-        riseSound.clip = rise;
+        riseSound.clip = Resources.Load("SFX/Rise01") as AudioClip;
 
         coinSound = gameObject.AddComponent<AudioSource>();
-        AudioClip coin = Resources.Load("SFX/Coin01") as AudioClip;
-        coinSound.clip = coin;
+        coinSound.clip = Resources.Load("SFX/Coin01") as AudioClip;
 
         gameMusic = gameObject.AddComponent<AudioSource>();
-        AudioClip music = Resources.Load("Music/music") as AudioClip;
-        gameMusic.clip = music;
+        gameMusic.clip = Resources.Load("Music/music") as AudioClip;
         gameMusic.loop = true;
 
         battleMusic = gameObject.AddComponent<AudioSource>();
-        AudioClip battleMusic1 = Resources.Load("Music/battleThemeA") as AudioClip;
-        battleMusic.clip = battleMusic1;
+        battleMusic.clip = Resources.Load("Music/battleThemeA") as AudioClip;
         battleMusic.loop = true;
 
         healthSound = gameObject.AddComponent<AudioSource>();
-        AudioClip healthSound1 = Resources.Load("SFX/healthSound") as AudioClip;
-        healthSound.clip = healthSound1;
+        healthSound.clip = Resources.Load("SFX/healthSound") as AudioClip;
 
         clickSound = gameObject.AddComponent<AudioSource>();
-        AudioClip clickSound1 = Resources.Load("SFX/click") as AudioClip;
-        clickSound.clip = clickSound1;
+        clickSound.clip = Resources.Load("SFX/click") as AudioClip;
 
 
     }

@@ -407,9 +407,9 @@ public class MutagenManager : MonoBehaviour
     /// </summary>
     void EnemySlow()
     {
-        GameObject[] enemies = slowedEnemies = GameObject.FindGameObjectsWithTag("Enemy");
+        slowedEnemies = GameObject.FindGameObjectsWithTag("Enemy");
 
-        foreach (GameObject obj in enemies)
+        foreach (GameObject obj in slowedEnemies)
         {
             // Matching is by instantiated prefab name, so only objects spawned as "Cowboy(Clone)"
             // or "Zombie(Clone)" are slowed.
@@ -423,9 +423,9 @@ public class MutagenManager : MonoBehaviour
                 obj.GetComponent<Enemy>().stat.enemyMoveSpeed *= 0.25f;
             }
         }
-        GameObject[] enemiesLeader = slowedLeaders = GameObject.FindGameObjectsWithTag("EnemyLeader");
+        slowedLeaders = GameObject.FindGameObjectsWithTag("EnemyLeader");
 
-        foreach (GameObject obj in enemiesLeader)
+        foreach (GameObject obj in slowedLeaders)
         {
             if (obj.name == "CowboyLeader(Clone)")
             {
@@ -447,9 +447,7 @@ public class MutagenManager : MonoBehaviour
     {
         GameObject.FindGameObjectWithTag("SpecialActionTimer").GetComponent<SpecialActionTimeUI>().FadingInTime(time);
         yield return new WaitForSeconds(time);
-        GameObject[] enemies = slowedEnemies;
-
-        foreach (GameObject obj in enemies)
+        foreach (GameObject obj in slowedEnemies)
         {
             // Enemies killed during the wait are gone.
             if (obj == null)
@@ -468,9 +466,7 @@ public class MutagenManager : MonoBehaviour
             }
 
         }
-        GameObject[] enemiesLeader = slowedLeaders;
-
-        foreach (GameObject obj in enemiesLeader)
+        foreach (GameObject obj in slowedLeaders)
         {
             if (obj == null)
             {
