@@ -634,15 +634,15 @@ public class BoardCreator : AbstractBoard {
                     // obstacle array therefore decides which shape lockedObjectsArea checks and
                     // reserves. Matching is by reference to the prefab asset.
                     GameObject tileInstance = tetrisWest[Random.Range(0, tetrisWest.Length)];
-                    string set1;
+                    string tetrisType;
                     if (tileInstance == tetrisWest[0]) {
-                        set1 = "North";
+                        tetrisType = "North";
                     }
                     else if (tileInstance == tetrisWest[1]) {
-                        set1 = "West";
+                        tetrisType = "West";
                     }
                     else {
-                        set1 = "South";
+                        tetrisType = "South";
                     }
 
 
@@ -652,12 +652,12 @@ public class BoardCreator : AbstractBoard {
                         //Get a random position.
                         randomPositionWest = RandomPosition(gridPositions);
                         k++;
-                    } while (lockedObjectsArea.checkIfAreaContainsTetris((int)randomPositionWest.x, (int)randomPositionWest.y, "West", set1) && k < attempts);
+                    } while (lockedObjectsArea.checkIfAreaContainsTetris((int)randomPositionWest.x, (int)randomPositionWest.y, "West", tetrisType) && k < attempts);
                     // The loop ends when a free spot is found or after attempts tries. k equal to
                     // attempts counts as failure: nothing is placed, and the room and side are
                     // logged.
                     if (k != attempts) {
-                        lockedObjectsArea.addTetrisCoordinatesToArea((int)randomPositionWest.x, (int)randomPositionWest.y, "West", set1);
+                        lockedObjectsArea.addTetrisCoordinatesToArea((int)randomPositionWest.x, (int)randomPositionWest.y, "West", tetrisType);
                         Instantiate(tileInstance, randomPositionWest, Quaternion.identity);
                     }
                     else {
@@ -667,13 +667,13 @@ public class BoardCreator : AbstractBoard {
 
                     GameObject tileInstance2 = tetrisNorth[Random.Range(0, tetrisNorth.Length)];
                     if (tileInstance2 == tetrisNorth[0]) {
-                        set1 = "North";
+                        tetrisType = "North";
                     }
                     else if (tileInstance2 == tetrisNorth[1]) {
-                        set1 = "West";
+                        tetrisType = "West";
                     }
                     else {
-                        set1 = "East";
+                        tetrisType = "East";
                     }
 
                     Vector3 randomPositionNorth;
@@ -682,9 +682,9 @@ public class BoardCreator : AbstractBoard {
                         //Get a random position.
                         randomPositionNorth = RandomPosition(gridPositionsNorth);
                         k++;
-                    } while (lockedObjectsArea.checkIfAreaContainsTetris((int)randomPositionNorth.x, (int)randomPositionNorth.y, "North", set1) && k < attempts);
+                    } while (lockedObjectsArea.checkIfAreaContainsTetris((int)randomPositionNorth.x, (int)randomPositionNorth.y, "North", tetrisType) && k < attempts);
                     if (k != attempts) {
-                        lockedObjectsArea.addTetrisCoordinatesToArea((int)randomPositionNorth.x, (int)randomPositionNorth.y, "North", set1);
+                        lockedObjectsArea.addTetrisCoordinatesToArea((int)randomPositionNorth.x, (int)randomPositionNorth.y, "North", tetrisType);
                         Instantiate(tileInstance2, randomPositionNorth, Quaternion.identity);
                     }
                     else {
@@ -695,13 +695,13 @@ public class BoardCreator : AbstractBoard {
                     GameObject tileInstance3 = tetrisEast[Random.Range(0, tetrisEast.Length)];
 
                     if (tileInstance3 == tetrisEast[0]) {
-                        set1 = "North";
+                        tetrisType = "North";
                     }
                     else if (tileInstance3 == tetrisEast[1]) {
-                        set1 = "South";
+                        tetrisType = "South";
                     }
                     else {
-                        set1 = "East";
+                        tetrisType = "East";
                     }
 
                     Vector3 randomPositionEast;
@@ -710,9 +710,9 @@ public class BoardCreator : AbstractBoard {
                         //Get a random position.
                         randomPositionEast = RandomPosition(gridPositionsEast);
                         k++;
-                    } while (lockedObjectsArea.checkIfAreaContainsTetris((int)randomPositionEast.x, (int)randomPositionEast.y, "East", set1) && k < attempts);
+                    } while (lockedObjectsArea.checkIfAreaContainsTetris((int)randomPositionEast.x, (int)randomPositionEast.y, "East", tetrisType) && k < attempts);
                     if (k != attempts) {
-                        lockedObjectsArea.addTetrisCoordinatesToArea((int)randomPositionEast.x, (int)randomPositionEast.y, "East", set1);
+                        lockedObjectsArea.addTetrisCoordinatesToArea((int)randomPositionEast.x, (int)randomPositionEast.y, "East", tetrisType);
                         Instantiate(tileInstance3, randomPositionEast, Quaternion.identity);
                     }
                     else {
@@ -722,13 +722,13 @@ public class BoardCreator : AbstractBoard {
 
                     GameObject tileInstance4 = tetrisSouth[Random.Range(0, tetrisSouth.Length)];
                     if (tileInstance4 == tetrisSouth[0]) {
-                        set1 = "West";
+                        tetrisType = "West";
                     }
                     else if (tileInstance4 == tetrisSouth[1]) {
-                        set1 = "South";
+                        tetrisType = "South";
                     }
                     else {
-                        set1 = "East";
+                        tetrisType = "East";
                     }
 
                     Vector3 randomPositionSouth;
@@ -737,9 +737,9 @@ public class BoardCreator : AbstractBoard {
                         //Get a random position.
                         randomPositionSouth = RandomPosition(gridPositionsSouth);
                         k++;
-                    } while (lockedObjectsArea.checkIfAreaContainsTetris((int)randomPositionSouth.x, (int)randomPositionSouth.y, "South", set1) && k < attempts);
+                    } while (lockedObjectsArea.checkIfAreaContainsTetris((int)randomPositionSouth.x, (int)randomPositionSouth.y, "South", tetrisType) && k < attempts);
                     if (k != attempts) {
-                        lockedObjectsArea.addTetrisCoordinatesToArea((int)randomPositionSouth.x, (int)randomPositionSouth.y, "South", set1);
+                        lockedObjectsArea.addTetrisCoordinatesToArea((int)randomPositionSouth.x, (int)randomPositionSouth.y, "South", tetrisType);
                         Instantiate(tileInstance4, randomPositionSouth, Quaternion.identity);
                     }
                     else {
@@ -1218,17 +1218,17 @@ public class BoardCreator : AbstractBoard {
 
 
     string checkTetrisType(GameObject tileChoice, GameObject[] tileArray) {
-        string set1;
+        string tetrisType;
         if (tileChoice == tileArray[0]) {
-            set1 = "North";
+            tetrisType = "North";
         }
         else if (tileChoice == tileArray[1]) {
-            set1 = "West";
+            tetrisType = "West";
         }
         else {
-            set1 = "South";
+            tetrisType = "South";
         }
-        return set1;
+        return tetrisType;
 
     }
 

@@ -50,7 +50,7 @@ public GameObject[] floorTiles;
     /// Fills the interior cells x 1..columns, y 3..rows-2, with y varying fastest. With 20x20 that
     /// is 20 * 16 = 320 cells, the count DrawMaze walks.
     /// </summary>
-    void InitiliseList()
+    void InitialiseList()
     {
         gridPositions.Clear();
         for (int i = 1; i < columns + 1; i++)
@@ -105,12 +105,12 @@ public GameObject[] floorTiles;
                     }
                     // World x is x + i, so a room starting at x == i is drawn from 2 * i: 0, 40,
                     // 80, 120. Each room is 22 tiles wide with an 18-tile gap.
-                    Vector3 exitPosition = new Vector3( x+i, y, 0f);
+                    Vector3 tilePosition = new Vector3( x+i, y, 0f);
                     if (toInstantiate == null)
                     {
                         continue;
                     }
-                    GameObject instance = Instantiate(toInstantiate, exitPosition, Quaternion.identity);
+                    GameObject instance = Instantiate(toInstantiate, tilePosition, Quaternion.identity);
                     instance.transform.SetParent(boardHolder);
                 }
             }
@@ -192,8 +192,8 @@ public GameObject[] floorTiles;
 
             if (!visitedWalls.Contains(gridPositions[i]))
             {
-                Vector3 exitPosition = new Vector3(gridPositions[i][0] + xAxis, gridPositions[i][1], gridPositions[i][2]);
-                Instantiate(mazeTiles[0], exitPosition, Quaternion.identity);
+                Vector3 tilePosition = new Vector3(gridPositions[i][0] + xAxis, gridPositions[i][1], gridPositions[i][2]);
+                Instantiate(mazeTiles[0], tilePosition, Quaternion.identity);
             }
         }
     }
@@ -241,42 +241,42 @@ public GameObject[] floorTiles;
             // cellIndex stays the start cell for the whole loop.
             if (cellIndex >= (2*columns-4) && cellIndex <= ((columns - 2) * (rows - 2)) - (2 * (columns - 2)))
             {
-                int temp2 = Random.Range(0, walls.Count);
-                int temp = gridPositions.IndexOf(walls[temp2]);
+                int randomIndex = Random.Range(0, walls.Count);
+                int wallCell = gridPositions.IndexOf(walls[randomIndex]);
                 // Walls within three strides of either end of the list are never opened, but they
                 // are still removed from the frontier.
-                if (temp > 3 * (columns - 2) && temp < ((columns - 2) * (rows - 2)) - 3 * (columns - 2))
+                if (wallCell > 3 * (columns - 2) && wallCell < ((columns - 2) * (rows - 2)) - 3 * (columns - 2))
                  {
                     // Of the carved neighbours of the wall, the last one found in the order +1,
                     // -1, +stride, -stride becomes nextCell.
                     for (int i = 0; i < visited.Count; i++)
                     {
-                        if (visited.Contains(gridPositions[temp + 1]))
+                        if (visited.Contains(gridPositions[wallCell + 1]))
                         {
-                            nextCell = temp + 1;
+                            nextCell = wallCell + 1;
                         }
-                        if (visited.Contains(gridPositions[temp - 1]))
+                        if (visited.Contains(gridPositions[wallCell - 1]))
                         {
-                            nextCell = temp - 1;
+                            nextCell = wallCell - 1;
                         }
-                        if (visited.Contains(gridPositions[temp + (rows - 4)]))
+                        if (visited.Contains(gridPositions[wallCell + (rows - 4)]))
                         {
-                            nextCell = temp + (rows - 4);
+                            nextCell = wallCell + (rows - 4);
                         }
-                        if (visited.Contains(gridPositions[temp - (rows - 4)]))
+                        if (visited.Contains(gridPositions[wallCell - (rows - 4)]))
                         {
-                            nextCell = temp - (rows - 4);
+                            nextCell = wallCell - (rows - 4);
                         }
                     }
                     // The cell opposite nextCell across the wall is carved, and the wall opened,
                     // only if that cell is not yet visited.
-                    if (temp > nextCell)
+                    if (wallCell > nextCell)
                     {
-                        if (temp - nextCell > 1)
+                        if (wallCell - nextCell > 1)
                         {
                             if(!visited.Contains(gridPositions[nextCell+2*(rows-4)]))
                             {
-                                visitedWalls.Add(gridPositions[temp]);
+                                visitedWalls.Add(gridPositions[wallCell]);
                                 visited.Add(gridPositions[nextCell + 2 * (rows - 4)]);
                                 nextCell = nextCell + 2 * (rows - 4);
                                 AddWalls(nextCell);
@@ -284,17 +284,17 @@ public GameObject[] floorTiles;
                         }
                         else if (!visited.Contains(gridPositions[nextCell + 2]))
                         {
-                            visitedWalls.Add(gridPositions[temp]);
+                            visitedWalls.Add(gridPositions[wallCell]);
                             visited.Add(gridPositions[nextCell + 2]);
                             nextCell = nextCell + 2;
                             AddWalls(nextCell);
                         }
                     } else { 
-                        if (nextCell - temp > 1)
+                        if (nextCell - wallCell > 1)
                         {
                             if (!visited.Contains(gridPositions[nextCell - 2 * (rows - 4)]))
                             {
-                                visitedWalls.Add(gridPositions[temp]);
+                                visitedWalls.Add(gridPositions[wallCell]);
                                 visited.Add(gridPositions[nextCell - 2 * (rows - 4)]);
                                 nextCell = nextCell - 2 * (rows - 4);
                                 AddWalls(nextCell);
@@ -302,7 +302,7 @@ public GameObject[] floorTiles;
                         }
                         else if (!visited.Contains(gridPositions[nextCell - 2]))
                         {
-                            visitedWalls.Add(gridPositions[temp]);
+                            visitedWalls.Add(gridPositions[wallCell]);
                             visited.Add(gridPositions[nextCell - 2]);
                             nextCell = nextCell - 2;
                             AddWalls(nextCell);
@@ -313,7 +313,7 @@ public GameObject[] floorTiles;
 
                 }
             // Removed whether or not it was opened.
-            walls.RemoveAt(temp2);
+            walls.RemoveAt(randomIndex);
          } 
      }   
     }
@@ -322,9 +322,9 @@ public GameObject[] floorTiles;
     public override void SetupScene()
     {
         // The board is drawn before the grid is filled, and every layout call reads gridPositions,
-        // so InitiliseList must run first.
+        // so InitialiseList must run first.
         BoardSetup();
-        InitiliseList();
+        InitialiseList();
         LayoutObjectAtRandom(wallTiles, wallCount.minimum, wallCount.maximum, false);
         LayoutObjectAtRandom(zombie, zombieCount.minimum, zombieCount.maximum, true);
         LayoutObjectAtRandom(zombieLeader, zombieLeaderCount.minimum, zombieLeaderCount.maximum, true);

@@ -45,18 +45,18 @@ public class EnemyBomber : MonoBehaviour
         {
             // The drop spawns at the enemy's x and y with z forced to 0. Unity runs Destroy at the
             // end of the frame, so the position and prefabs are still usable after the next call.
-            var position3 = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, 0);
+            var position = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, 0);
             player.lvl.AddExp(15);
             DestroyObject(gameObject);
             // Heart and coin never drop together. The coin is rolled only when the heart roll
             // fails.
             if (RandomDrop.get30Percent())
             {
-                Instantiate(heart, position3, Quaternion.identity);
+                Instantiate(heart, position, Quaternion.identity);
             }
             else if (RandomDrop.get50Percent())
             {
-                Instantiate(coin, position3, Quaternion.identity);
+                Instantiate(coin, position, Quaternion.identity);
             }
         }
     }

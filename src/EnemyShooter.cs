@@ -122,16 +122,16 @@ public class EnemyShooter : MonoBehaviour
     {
         if (stat.enemyHealth <= 0)
         {
-            var position3 = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, 0);
+            var position = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, 0);
             player.lvl.AddExp(20);
             DestroyObject(gameObject);
             if (RandomDrop.get30Percent())
             {
-                Instantiate(heart, position3, Quaternion.identity);
+                Instantiate(heart, position, Quaternion.identity);
             }
             else if (RandomDrop.get50Percent())
             {
-                Instantiate(coin, position3, Quaternion.identity);
+                Instantiate(coin, position, Quaternion.identity);
             }
         }
     }
@@ -239,7 +239,7 @@ public class EnemyShooter : MonoBehaviour
         int randomBullets = Random.Range(1, 1 + rangeOfRandom);
 
         GameObject firedBullet = Instantiate(bullet, transform.position, transform.rotation);
-        Bullet bullets = firedBullet.GetComponent<Bullet>();
+        Bullet bulletScript = firedBullet.GetComponent<Bullet>();
         if (randomBullets % 2 == 0)
         {
             direction = player.transform.position - transform.position;
@@ -251,9 +251,9 @@ public class EnemyShooter : MonoBehaviour
             direction = player.transform.position - transform.position + new Vector3(Random.Range(-1, 1), Random.Range(-1, 1), Random.Range(-1, 1));
 
         };
-        bullets.Direction = direction;
-        bullets.extendedDMG = dmgBuffDebuff;
-        bullets.creator = gameObject;
+        bulletScript.Direction = direction;
+        bulletScript.extendedDMG = dmgBuffDebuff;
+        bulletScript.creator = gameObject;
     }
 
 }

@@ -14,11 +14,11 @@ public class LockedArea
         this.mapHeight = mapHeight;
         this.mapWidth = mapWidth;
         area = new int[mapWidth, mapHeight];
-        initilizeArea();
+        initializeArea();
 
     }
 
-    public void initilizeArea()
+    public void initializeArea()
     {
         for (int i = 0; i < mapWidth; i++)
         {

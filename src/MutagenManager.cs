@@ -339,7 +339,7 @@ public class MutagenManager : MonoBehaviour
     void ActivateMutagen(Mutagen mutagen)
     {
         player.ChangeSpeed(mutagen.ChangeOfSpeed);
-        player.ChanheHealth(mutagen.ChangeOfHealth);
+        player.ChangeHealth(mutagen.ChangeOfHealth);
         player.DMGBuffDebuff = mutagen.ChangeOfDmg;
     }
     void Invisible()

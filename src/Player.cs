@@ -448,7 +448,7 @@ public class Player : Character
 
     }
 
-    public void ChanheHealth(int value)
+    public void ChangeHealth(int value)
     {
         if(health.MyMaxValue + value <= 0)
         {
