@@ -76,7 +76,7 @@ public GameObject[] floorTiles;
                     GameObject toInstantiate = null;
                     // The room at i == 40, drawn at world x 80..101, gets no floor tiles. It is
                     // the room LayoutObjectAtMaze fills.
-                    if (i != 20 * 2)
+                    if (i != columns * 2)
                     { 
                         toInstantiate = floorTiles[Random.Range(0, floorTiles.Length)];
                     }
@@ -142,7 +142,7 @@ public GameObject[] floorTiles;
         {
             if (wantZombies) {
                 // Zombies go only into the rooms at offsets 40 and 120.
-                if (i == 20 * 2 || i == 20 * 2 * 3)
+                if (i == columns * 2 || i == columns * 2 * 3)
                 {
                     for (int y = 0; y < objectCount; y++)
                     {
@@ -155,7 +155,7 @@ public GameObject[] floorTiles;
              else 
             {
                 // The room at offset 80 gets the maze instead of random tiles, carved by the first call.
-                if(i == 20 * 2 * 2)
+                if(i == columns * 2 * 2)
                 {
                     if (visited.Count == 0)
                     {
