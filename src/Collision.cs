@@ -1,4 +1,3 @@
-using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -120,10 +119,9 @@ public class Collision : MonoBehaviour
         }
         if (other.gameObject.CompareTag("NorthExit"))
         {
-            // Invariant culture makes "15.6" parse as 15.6 even where the system decimal separator
-            // is a comma. Ordinary exits move the player 15.6 units.
+            // Ordinary exits move the player 15.6 units.
             player.transform.position = new Vector3(player.transform.position.x,
-                           player.transform.position.y + float.Parse("15.6", CultureInfo.InvariantCulture), 0f);
+                           player.transform.position.y + 15.6f, 0f);
 
             // The maze bonus is settled at the first ordinary exit taken after the prize. The
             // timer text must hold a plain number, because float.Parse throws otherwise. A time of
@@ -157,7 +155,7 @@ public class Collision : MonoBehaviour
         if (other.gameObject.CompareTag("SouthExit"))
         {
             player.transform.position = new Vector3(player.transform.position.x,
-                           player.transform.position.y - float.Parse("15.6", CultureInfo.InvariantCulture), 0f);
+                           player.transform.position.y - 15.6f, 0f);
 
             if (ifTimer == true)
             {
@@ -184,7 +182,7 @@ public class Collision : MonoBehaviour
         // Same move and maze bonus rule as the north exit, but to the left.
         if (other.gameObject.CompareTag("WestExit"))
         {
-            player.transform.position = new Vector3(player.transform.position.x - float.Parse("15.6", CultureInfo.InvariantCulture),
+            player.transform.position = new Vector3(player.transform.position.x - 15.6f,
                            player.transform.position.y, 0f);
             if (ifTimer == true)
             {
@@ -212,7 +210,7 @@ public class Collision : MonoBehaviour
         // Same move and maze bonus rule as the north exit, but to the right.
         if (other.gameObject.CompareTag("EastExit"))
         {
-            player.transform.position = new Vector3(player.transform.position.x + float.Parse("15.6", CultureInfo.InvariantCulture),
+            player.transform.position = new Vector3(player.transform.position.x + 15.6f,
                             player.transform.position.y, 0f);
             if (ifTimer == true)
             {
@@ -242,22 +240,22 @@ public class Collision : MonoBehaviour
         // their colliders into triggers.
         if (other.gameObject.CompareTag("LockedEastExit"))
         {
-            player.transform.position = new Vector3(player.transform.position.x + float.Parse("15.8", CultureInfo.InvariantCulture),
+            player.transform.position = new Vector3(player.transform.position.x + 15.8f,
                             player.transform.position.y, 0f);
         }
         if (other.gameObject.CompareTag("LockedSouthExit"))
         {
             player.transform.position = new Vector3(player.transform.position.x,
-                              player.transform.position.y - float.Parse("15.8", CultureInfo.InvariantCulture), 0f);
+                              player.transform.position.y - 15.8f, 0f);
         }
         if (other.gameObject.CompareTag("LockedNorthExit"))
         {
             player.transform.position = new Vector3(player.transform.position.x,
-                               player.transform.position.y + float.Parse("15.8", CultureInfo.InvariantCulture), 0f);
+                               player.transform.position.y + 15.8f, 0f);
         }
         if (other.gameObject.CompareTag("LockedWestExit"))
         {
-            player.transform.position = new Vector3(player.transform.position.x - float.Parse("15.8", CultureInfo.InvariantCulture),
+            player.transform.position = new Vector3(player.transform.position.x - 15.8f,
                             player.transform.position.y, 0f);
         }
         if (other.gameObject.CompareTag("EnemyBullet"))
