@@ -215,7 +215,7 @@ public class EnemyShooter : MonoBehaviour
 
     private void ChaseProcedure()
     {
-        //podstawowa procedura goniÄ…ca za graczem
+        //podstawowa procedura goniąca za graczem
 
         transform.position = Vector2.MoveTowards(transform.position, player.transform.position, Time.deltaTime * stat.enemyMoveSpeed);
 
