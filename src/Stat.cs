@@ -83,15 +83,15 @@ public class Stat : MonoBehaviour {
                 {
                     // Expects scene objects named Speciality0 to Speciality5 for each index; a
                     // missing one throws here.
-                    Image second = GameObject.Find("Speciality" + i).GetComponent<Image>();
+                    Image specialityImage = GameObject.Find("Speciality" + i).GetComponent<Image>();
 
                     if (PlayerPrefs.GetInt("specStats" + i) == 0)
                     {
-                        second.color = Color.clear;
+                        specialityImage.color = Color.clear;
                     }
                     else
                     {
-                        second.color = Color.white;
+                        specialityImage.color = Color.white;
                     }
 
                     Image bar = GameObject.Find("SpecBar" + i).GetComponent<Image>();
