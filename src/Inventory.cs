@@ -21,7 +21,7 @@ public class Inventory : MonoBehaviour, IHasChanged
     /// Index of the next collected mutagen to place; it only grows, so each collected mutagen is
     /// instantiated once across frames.
     /// </summary>
-    int i = 0;
+    int nextMutagen = 0;
 
     // Start is called before the first frame update
     void Start()
@@ -44,27 +44,27 @@ public class Inventory : MonoBehaviour, IHasChanged
             var currentMutagen = child.GetComponent<Slot>().item;
             // Only empty slots are filled, so a slot the player emptied by dragging out its
             // mutagen gets refilled on a later frame if collected mutagens remain.
-            if (currentMutagen == null && i < player.gameManager.mutagenScript.numberOfMutagens)
+            if (currentMutagen == null && nextMutagen < player.gameManager.mutagenScript.numberOfMutagens)
             {
-                if (player.gameManager.mutagenScript.mutagens[i].MutagenName == "Blue Mutagen")
+                if (player.gameManager.mutagenScript.mutagens[nextMutagen].MutagenName == "Blue Mutagen")
                 {
                     // Prefab order is fixed: mutagens[0] blue, [1] green, [2] red; a name matching
-                    // none still advances i and that mutagen is skipped.
+                    // none still advances nextMutagen and that mutagen is skipped.
                     GameObject mutagen = Instantiate(mutagens[0], new Vector3(0, 0, 0), transform.rotation);
                     mutagen.transform.parent = child.GetComponent<Slot>().transform;
                 }
 
-                if (player.gameManager.mutagenScript.mutagens[i].MutagenName == "Green Mutagen")
+                if (player.gameManager.mutagenScript.mutagens[nextMutagen].MutagenName == "Green Mutagen")
                 {
                     GameObject mutagen = Instantiate(mutagens[1], new Vector3(0, 0, 0), transform.rotation);
                     mutagen.transform.parent = child.GetComponent<Slot>().transform;
                 }
-                if (player.gameManager.mutagenScript.mutagens[i].MutagenName == "Red Mutagen")
+                if (player.gameManager.mutagenScript.mutagens[nextMutagen].MutagenName == "Red Mutagen")
                 {
                     GameObject mutagen = Instantiate(mutagens[2], new Vector3(0, 0, 0), transform.rotation);
                     mutagen.transform.parent = child.GetComponent<Slot>().transform;
                 }
-                i++;
+                nextMutagen++;
             }
         }
     }
@@ -78,7 +78,7 @@ public class Inventory : MonoBehaviour, IHasChanged
 
         System.Text.StringBuilder builder = new System.Text.StringBuilder();
         builder.Append(" - ");
-        // Shadows the field i; this counter only numbers occupied equip slots.
+        // This counter only numbers occupied equip slots.
         int i = 0;
         foreach (Transform child in slots) // wyciaga itemy z itemslotow i je wyswietla
         {
