@@ -103,13 +103,13 @@ public GameObject[] floorTiles;
                     {
                         toInstantiate = leftExit;
                     }
-                    // World x is x + i, so a room starting at x == i is drawn from 2 * i: 0, 40,
-                    // 80, 120. Each room is 22 tiles wide with an 18-tile gap.
-                    Vector3 tilePosition = new Vector3( x+i, y, 0f);
                     if (toInstantiate == null)
                     {
                         continue;
                     }
+                    // World x is x + i, so a room starting at x == i is drawn from 2 * i: 0, 40,
+                    // 80, 120. Each room is 22 tiles wide with an 18-tile gap.
+                    Vector3 tilePosition = new Vector3( x+i, y, 0f);
                     GameObject instance = Instantiate(toInstantiate, tilePosition, Quaternion.identity);
                     instance.transform.SetParent(boardHolder);
                 }
